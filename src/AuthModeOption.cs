@@ -1,0 +1,9 @@
+/// <summary>
+/// Authentication modes. Members take the values 0 to 2 in declaration order.
+/// </summary>
+public enum AuthModeOption
+{
+	Auth,
+	AuthOnce,
+	AuthOnceWss
+};

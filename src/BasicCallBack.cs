@@ -1,0 +1,4 @@
+/// <summary>
+/// Parameterless callback, used here for the static reaction events.
+/// </summary>
+public delegate void BasicCallBack  ();
