@@ -206,7 +206,7 @@ public class AnimationEvents : MonoBehaviour {
 
     void Start()
     {
-        if(CentralVariables.GAME_TYPE == CentralVariables.GameType.free && Constant.CurrEP != 3)
+        if(CentralVariables.GAME_TYPE == CentralVariables.gType.free && Constant.CurrEP != 3)
         {
 
         }

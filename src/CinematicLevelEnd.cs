@@ -44,7 +44,7 @@ public class CinematicLevelEnd : MonoBehaviour
     {
         // Input is cut first so neither player can move during the scripted shots.
         mMultiplayerUIController.DisableControls();
-        if (CentralVariables.GAME_MODE == CentralVariables.MP_MODE.Intruder)
+        if (CentralVariables.GAME_MODE == CentralVariables.MP_MODE.Theif)
         {
             // The follow camera is hidden and its animation frozen while the scene tagged camera
             // frames the shot.

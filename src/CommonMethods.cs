@@ -13,7 +13,7 @@ public class CommonMethods
     /// Sends the RPC only in online play; in local multiplayer nothing is sent and nothing is
     /// logged, so callers must not depend on the remote side running.
     /// </summary>
-    public static void Call_RPC(PhotonView photonView, string methodname, PhotonTargets target, object[] args)
+    public static void Call_RPC(PhotonView photonView, string methodname, PhotonTargets target, params object[] args)
     {
         if (!CentralVariables.isLocalMultiplayer)
         {

@@ -2,13 +2,13 @@ using UnityEngine;
 
 public class DetectPinObject : MonoBehaviour
 {
-    private TestHud HudObject;
+    private HUD HudObject;
     public GameObject pinObject;
     Vector3 pinObjectPosition;
     // Use this for initialization
     void Start()
     {
-        HudObject = GameObject.FindGameObjectWithTag("HUD").GetComponent<TestHud>();
+        HudObject = GameObject.FindGameObjectWithTag("HUD").GetComponent<HUD>();
     }
 
     /// <summary>

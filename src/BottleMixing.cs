@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class BottleMixing : MonoBehaviour {
+
+	public bool getMixedBool () {
+		return false;
+	}
+}

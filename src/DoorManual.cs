@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DoorManual : MonoBehaviour {
+
+	public bool isClosedDoor;
+
+	public void InterActDoorRemoteCall () {
+	}
+}

@@ -1,0 +1,9 @@
+public enum Enemy_States
+{
+	IDLE,
+	Walk,
+	Run,
+	Fall,
+	ShoutBeforeLeave,
+	ScreamReaction
+}

@@ -1,0 +1,6 @@
+namespace JoyStickNew
+{
+    public class CNJoystickNew : CNAbstractController
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace JoyStickNew
+{
+    public class CameraFollowExample : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class LevelSpawner : MonoBehaviour
+{
+	public static int currentLevel;
+}

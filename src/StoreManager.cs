@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class StoreManager : MonoBehaviour {
+
+	public event BasicCallBackWithParams onQueryInventorySucceed;
+
+	public void RestoreCompletedTransactions () {
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class StoreScript : MonoBehaviour {
+
+	public event BasicCallBack onStorePurchase;
+}

@@ -1,0 +1,121 @@
+// Stand-in for Unity's Time, Debug, Input, Application, PlayerPrefs, Resources, AsyncOperation and WWW.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+	public static class Time
+	{
+		public static float deltaTime { get; internal set; }
+		public static float unscaledDeltaTime { get; internal set; }
+		public static float time { get { return (float)Engine.time; } }
+		public static float timeScale { get; set; } = 1;
+		public static int frameCount { get; internal set; }
+	}
+
+	public static class Debug
+	{
+		public static void Log(object message) { Write(message?.ToString() ?? "Null"); }
+		public static void LogWarning(object message) { Write("Warning: " + message); }
+		public static void LogError(object message) { Write("Error: " + message); }
+		static void Write(string s) { Console.WriteLine(s); Engine.Log.Add(s); }
+		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration = 0) { }
+	}
+
+	public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, A = 97, D = 100, S = 115, W = 119, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, Mouse0 = 323 }
+	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+
+	public struct Touch
+	{
+		public int fingerId { get; set; }
+		public Vector2 position { get; set; }
+		public TouchPhase phase { get; set; }
+	}
+
+	public static class Input
+	{
+		public static Vector3 mousePosition { get { return Engine.mousePosition; } }
+		public static bool GetMouseButtonDown(int button) { return Engine.downNow.Contains(button); }
+		public static bool GetMouseButtonUp(int button) { return Engine.upNow.Contains(button); }
+		public static bool GetMouseButton(int button) { return Engine.held.Contains(button); }
+		public static bool GetKeyDown(KeyCode key) { return Engine.keysNow.Contains(key); }
+		public static int touchCount { get { return Engine.touches.Count; } }
+		public static Touch GetTouch(int index) { return Engine.touches[index]; }
+	}
+
+	public static class Application
+	{
+		public delegate void LowMemoryCallback();
+		public static event LowMemoryCallback lowMemory;
+		internal static void RaiseLowMemory() { lowMemory?.Invoke(); }
+		internal static void Reset() { lowMemory = null; targetFrameRate = -1; }
+		public static int targetFrameRate { get; set; } = -1;
+		public static string identifier { get { return "com.example.game"; } }
+		public static void OpenURL(string url) { Engine.LastOpenedURL = url; Debug.Log("OpenURL: " + url); }
+		public static void Quit() { Debug.Log("Application.Quit"); }
+	}
+
+	public static class PlayerPrefs
+	{
+		static Dictionary<string, object> prefs = new Dictionary<string, object>();
+		public static int GetInt(string key, int defaultValue = 0) { return prefs.TryGetValue(key, out var v) && v is int i ? i : defaultValue; }
+		public static float GetFloat(string key, float defaultValue = 0) { return prefs.TryGetValue(key, out var v) && v is float f ? f : defaultValue; }
+		public static string GetString(string key, string defaultValue = "") { return prefs.TryGetValue(key, out var v) && v is string s ? s : defaultValue; }
+		public static void SetInt(string key, int value) { prefs[key] = value; }
+		public static void SetFloat(string key, float value) { prefs[key] = value; }
+		public static void SetString(string key, string value) { prefs[key] = value; }
+		public static bool HasKey(string key) { return prefs.ContainsKey(key); }
+		public static void DeleteKey(string key) { prefs.Remove(key); }
+		public static void DeleteAll() { prefs.Clear(); }
+		public static void Save() { }
+	}
+
+	public class AsyncOperation
+	{
+		public bool isDone { get; internal set; }
+	}
+
+	public static class Resources
+	{
+		public static T Load<T>(string path) where T : Object
+		{
+			var go = Load(path) as GameObject;
+			return go == null ? null : go as T ?? go.GetComponent<T>();
+		}
+		public static Object Load(string path)
+		{
+			return Engine.prefabs.TryGetValue(path.Split('/').Last(), out var go) ? go : null;
+		}
+		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
+	}
+
+	public class WWW
+	{
+		readonly Task task;
+		public string text { get; private set; }
+		public string error { get; private set; }
+		public bool isDone { get { return task.IsCompleted; } }
+
+		public WWW(string url)
+		{
+			task = Task.Run(async () =>
+			{
+				try
+				{
+					using (var client = new HttpClient(new HttpClientHandler { Proxy = HttpClient.DefaultProxy }) { Timeout = TimeSpan.FromSeconds(5) })
+					using (var r = await client.GetAsync(url))
+					{
+						text = await r.Content.ReadAsStringAsync();
+						if (!r.IsSuccessStatusCode) error = (int)r.StatusCode + " " + r.ReasonPhrase;
+					}
+				}
+				catch (Exception e) { error = e.Message; }
+			});
+		}
+
+		internal bool Wait() { task.Wait(TimeSpan.FromSeconds(6)); return isDone; }
+	}
+}
