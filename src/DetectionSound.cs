@@ -21,8 +21,8 @@ public class DetectionSound : MonoBehaviour
     void Start()
     {
         target = GameObject.FindGameObjectWithTag(Constant.TAG.PLAYER);
-        StartCoroutine(LookForTarget());
         alert = FindObjectOfType<AlertComponent>();
+        StartCoroutine(LookForTarget());
     }
 
     IEnumerator LookForTarget()

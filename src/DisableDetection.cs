@@ -10,6 +10,7 @@ public class DisableDetection : MonoBehaviour {
         // Detection is switched off as soon as the scene starts, through the object tagged
         // "alert".
         GameObject.FindGameObjectWithTag("alert").GetComponent<AlertComponent>().StopLookingForTarget();
+        BindEvent();
     }
 
     void BindEvent()

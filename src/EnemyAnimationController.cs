@@ -10,6 +10,8 @@ public class EnemyAnimationController : MonoBehaviour {
 		public const string Shock = "Shock";
 	}
 
+	// The enemy's Animator plays the state held in its "State" integer.
 	public void ChnageAnimationState (Enemy_States state) {
+		GetComponentInChildren<Animator>().SetInteger("State", (int)state);
 	}
 }

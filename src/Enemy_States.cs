@@ -5,5 +5,7 @@ public enum Enemy_States
 	Run,
 	Fall,
 	ShoutBeforeLeave,
-	ScreamReaction
+	ScreamReaction,
+	PinReaction,
+	Catch
 }

@@ -7,7 +7,7 @@ public class EscapeCaution : MonoBehaviour {
 	{
 	}
 	void OnEnable () {
-		StartCoroutine (BlinkCaution ());
+		StartCoroutine ("BlinkCaution");
 	}
 	
 
@@ -30,6 +30,6 @@ public class EscapeCaution : MonoBehaviour {
 	}
 
 	void OnDisable(){
-		StopCoroutine ("Blinkaution");
+		StopCoroutine ("BlinkCaution");
 	}
 }

@@ -41,6 +41,7 @@ public class InAppManager : SingeltonBase<InAppManager>
             if (Constant.InAppCallFromMenu)
             {
                 Constant.InAppCallFromMenu = false;
+                Constant.InAppSuccesseedForMultiplayer = package == "st.dis.2000coins";
                 Constant.LogDesignEvent("Menu:Multiplayer:Purchased:" + package);
             }
 

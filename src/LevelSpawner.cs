@@ -2,5 +2,6 @@ using UnityEngine;
 
 public class LevelSpawner : MonoBehaviour
 {
-	public static int currentLevel;
+	// The level being played.
+	public static int currentLevel { get { return Constant.CurrLevel; } }
 }

@@ -17,10 +17,10 @@ public class LoadTestPanel : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Each call creates another copy with no parent transform.
+	/// Each call adds another copy of the panel under the canvas.
 	/// </summary>
 	public void InstantaitePanel()
 	{
-		Instantiate (panel);
+		Instantiate (panel, canvas.transform);
 	}
 }

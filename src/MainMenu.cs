@@ -263,8 +263,8 @@ public class MainMenu : MonoBehaviour
     }
 
     /// <summary>
-    /// Only the first matching branch runs. Unlocking everything hides all lock images; otherwise a
-    /// single episode's image is hidden.
+    /// Unlocking everything hides all lock images; otherwise episode 3 (with 2) or episode 2 hides
+    /// its image, and episode 4 hides its own.
     /// </summary>
     void InAppSuccess()
     {
@@ -294,7 +294,7 @@ public class MainMenu : MonoBehaviour
         {
             lockedStateImageEp3.SetActive(false);
         }
-        else if (PreferenceManager.getEPUnlocked(4))
+        if (PreferenceManager.getEPUnlocked(4))
         {
             lockedStateImageEp2.SetActive(false);
         }

@@ -4,8 +4,9 @@ using UnityEngine;
 public static class PreferenceManager
 {
 	public static int currentBalance { get { return GetCurrentBalance (); } }
-	public static bool pinPlacement { get { return PlayerPrefs.GetInt ("PinPlacement") == 1; } }
-	public static bool paintSpray { get { return PlayerPrefs.GetInt ("PaintSpray") == 1; } }
+	// Whether the player holds the pin / the paint spray: handed over by a collected Interactable, cleared at level start.
+	public static bool pinPlacement { get { return PlayerPrefs.GetInt ("PinPlacement") == 1; } set { PlayerPrefs.SetInt ("PinPlacement", value ? 1 : 0); } }
+	public static bool paintSpray { get { return PlayerPrefs.GetInt ("PaintSpray") == 1; } set { PlayerPrefs.SetInt ("PaintSpray", value ? 1 : 0); } }
 
 	public static int GetCurrentBalance () { return PlayerPrefs.GetInt ("CurrentBalance"); }
 	public static void SetCurrentBalance (int balance) { PlayerPrefs.SetInt ("CurrentBalance", balance); }

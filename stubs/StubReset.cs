@@ -6,5 +6,7 @@ internal static class StubReset
 		PhotonServer.Reset();
 		GameAnalyticsSDK.Wrapper.GA_Wrapper.Events.Clear();
 		Facebook.Unity.Constants.IsMobile = false;
+		AppStore.Reset();
+		Tapdaq.AdService.Reset();
 	}
 }

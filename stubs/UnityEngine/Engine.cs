@@ -31,6 +31,8 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
+			// The old scene is torn down as Unity unloads one (OnDisable, OnDestroy), so static events lose its subscribers.
+			foreach (var b in objects.SelectMany(g => g.components).OfType<Behaviour>().ToArray()) try { DestroyComponent(b); } catch (Exception) { }
 			foreach (var g in objects) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
 			objects.Clear(); toDestroy.Clear(); invokes.Clear(); coroutines.Clear(); later.Clear(); prefabs.Clear(); pendingOps.Clear();
 			pendingScene = null; SceneManager.Reset();

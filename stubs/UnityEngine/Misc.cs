@@ -89,7 +89,7 @@ namespace UnityEngine
 		{
 			return Engine.prefabs.TryGetValue(path.Split('/').Last(), out var go) ? go : null;
 		}
-		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
+		public static AsyncOperation UnloadUnusedAssets() { Debug.Log("Resources.UnloadUnusedAssets"); return new AsyncOperation { isDone = true }; }
 	}
 
 	public class WWW

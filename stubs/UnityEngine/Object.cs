@@ -26,6 +26,12 @@ namespace UnityEngine
 		}
 
 		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original, null, null); }
+		public static T Instantiate<T>(T original, Transform parent) where T : Object
+		{
+			var copy = Instantiate(original);
+			(copy as GameObject ?? (copy as Component).gameObject).transform.SetParent(parent, false);
+			return copy;
+		}
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
 			return (T)Engine.Clone(original, position, rotation);
@@ -55,6 +61,7 @@ namespace UnityEngine
 		public GameObject gameObject { get { return go; } }
 		public Transform transform { get { return go.transform; } }
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
+		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
 		internal virtual void EngineUpdate() { }
 	}
 

@@ -93,7 +93,8 @@ namespace UnityEngine
 
 	public sealed class RectTransform : Transform
 	{
-		public Vector2 anchoredPosition { get; set; }
+		// Anchors together at the parent's pivot (Unity's default): the pivot's offset from them is the local position.
+		public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
 		public Vector2 sizeDelta { get; set; }
 		public void GetLocalCorners(Vector3[] fourCornersArray)
 		{
