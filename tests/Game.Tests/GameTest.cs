@@ -7,6 +7,11 @@ public abstract class GameTest
     {
         Engine.Reset();
         PlayerPrefs.DeleteAll();
+        // The game's own static state outlives scenes: each test starts from a fresh single-player game.
+        CentralVariables.GAME_TYPE = CentralVariables.gType.single;
+        CentralVariables.GAME_MODE = CentralVariables.MP_MODE.None;
+        CentralVariables.isLocalMultiplayer = false;
+        AlertComponent.hidePlayer = false;
     }
 
     // A scene object under parent (or a root), tagged when a tag is given.
