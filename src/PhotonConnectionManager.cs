@@ -26,10 +26,6 @@ public class PhotonConnectionManager : MonoBehaviour {
 		PhotonNetwork.JoinRandomRoom ();
 	}
 
-	void OnConnectedToMaster () {
-		PhotonNetwork.JoinRandomRoom ();
-	}
-
 	void OnPhotonRandomJoinFailed (object[] codeAndMsg) {
 		PhotonNetwork.CreateRoom (null, new RoomOptions { MaxPlayers = 2 }, null);
 	}

@@ -26,8 +26,6 @@ public class Room
 public class RoomOptions
 {
 	public byte MaxPlayers { get; set; }
-	public bool IsOpen { get; set; } = true;
-	public bool IsVisible { get; set; } = true;
 }
 
 public class TypedLobby { }
@@ -36,24 +34,19 @@ public enum DisconnectCause { DisconnectByClientTimeout }
 
 public static class PhotonNetwork
 {
-	public static bool autoJoinLobby = true;
 	public static bool connected { get; private set; }
-	public static bool insideLobby { get; private set; }
 	public static Room room { get; private set; }
 	public static PhotonPlayer player { get; private set; } = new PhotonPlayer();
 	public static bool inRoom { get { return room != null; } }
 	public static bool isMasterClient { get { return player.IsMasterClient; } }
-	public static PhotonPlayer[] playerList { get { return room == null ? new[] { player } : room.players.ToArray(); } }
-	public static PhotonPlayer[] otherPlayers { get { return playerList.Where(p => p != player).ToArray(); } }
 
-	// As PUN: OnConnectedToPhoton, then OnJoinedLobby (autoJoinLobby) or OnConnectedToMaster.
+	// Connects and joins the lobby (PUN's autoJoinLobby): OnJoinedLobby.
 	public static bool ConnectUsingSettings(string gameVersion)
 	{
 		Engine.Later(() =>
 		{
 			connected = true;
-			Send("OnConnectedToPhoton");
-			ToMaster();
+			Send("OnJoinedLobby");
 		});
 		return true;
 	}
@@ -81,30 +74,20 @@ public static class PhotonNetwork
 		var o = roomOptions ?? new RoomOptions();
 		Engine.Later(() =>
 		{
-			Enter(new Room { Name = roomName ?? Guid.NewGuid().ToString(), MaxPlayers = o.MaxPlayers, IsOpen = o.IsOpen, IsVisible = o.IsVisible, masterId = 1 }, 1);
-			Send("OnCreatedRoom");
+			Enter(new Room { Name = roomName ?? Guid.NewGuid().ToString(), MaxPlayers = o.MaxPlayers, masterId = 1 }, 1);
 			Send("OnJoinedRoom");
 		});
 		return true;
 	}
 
-	public static bool LeaveRoom()
+	public static void LeaveRoom()
 	{
-		if (!inRoom) return false;
-		Engine.Later(() =>
-		{
-			Leave();
-			Send("OnLeftRoom");
-			ToMaster();
-		});
-		return true;
+		Engine.Later(Leave);
 	}
 
 	public static void Disconnect()
 	{
-		if (!connected) return;
 		Drop();
-		Engine.Later(() => Send("OnDisconnectedFromPhoton"));
 	}
 
 	public static GameObject Instantiate(string prefabName, Vector3 position, Quaternion rotation, byte group)
@@ -142,18 +125,11 @@ public static class PhotonNetwork
 		return false;
 	}
 
-	static void ToMaster()
-	{
-		insideLobby = autoJoinLobby;
-		Send(autoJoinLobby ? "OnJoinedLobby" : "OnConnectedToMaster");
-	}
-
 	static void Enter(Room r, int id)
 	{
 		player.ID = id;
 		r.players.Add(player);
 		room = r;
-		insideLobby = false;
 	}
 
 	static void Leave()
@@ -167,7 +143,6 @@ public static class PhotonNetwork
 	{
 		Leave();
 		connected = false;
-		insideLobby = false;
 	}
 
 	// PUN's SendMonoMessage: every active GameObject with a MonoBehaviour gets the callback by SendMessage.
@@ -179,8 +154,7 @@ public static class PhotonNetwork
 
 	internal static void Reset()
 	{
-		autoJoinLobby = true;
-		connected = insideLobby = false;
+		connected = false;
 		room = null;
 		player = new PhotonPlayer();
 	}

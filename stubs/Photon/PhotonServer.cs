@@ -31,7 +31,7 @@ public static class PhotonServer
 		return p;
 	}
 
-	// The last remote player leaves: its objects are destroyed, the master role passes on (OnPhotonPlayerDisconnected, OnMasterClientSwitched).
+	// The last remote player leaves: its objects are destroyed (OnPhotonPlayerDisconnected).
 	public static void RemoveRemotePlayer()
 	{
 		var r = PhotonNetwork.room;
@@ -39,30 +39,20 @@ public static class PhotonServer
 		if (p == null) return;
 		r.players.Remove(p);
 		foreach (var v in Object.FindObjectsOfType<PhotonView>().Where(v => v.ownerId == p.ID)) Object.Destroy(v.gameObject);
-		bool switched = r.masterId == p.ID;
-		if (switched) r.masterId = r.players.Min(x => x.ID);
-		Engine.Later(() =>
-		{
-			PhotonNetwork.Send("OnPhotonPlayerDisconnected", p);
-			if (switched) PhotonNetwork.Send("OnMasterClientSwitched", r.players.First(x => x.ID == r.masterId));
-		});
+		Engine.Later(() => PhotonNetwork.Send("OnPhotonPlayerDisconnected", p));
 	}
 
-	// The connection is lost: OnConnectionFail(cause), then OnDisconnectedFromPhoton.
+	// The connection is lost: OnConnectionFail(cause).
 	public static void DropConnection()
 	{
 		PhotonNetwork.Drop();
-		Engine.Later(() =>
-		{
-			PhotonNetwork.Send("OnConnectionFail", DisconnectCause.DisconnectByClientTimeout);
-			PhotonNetwork.Send("OnDisconnectedFromPhoton");
-		});
+		Engine.Later(() => PhotonNetwork.Send("OnConnectionFail", DisconnectCause.DisconnectByClientTimeout));
 	}
 
 	// An object the (first) remote player instantiated: its PhotonView is not mine.
 	public static GameObject InstantiateRemote(string prefabName, Vector3 position, Quaternion rotation)
 	{
-		return PhotonNetwork.Spawn(prefabName, position, rotation, PhotonNetwork.otherPlayers.First().ID);
+		return PhotonNetwork.Spawn(prefabName, position, rotation, PhotonNetwork.room.players.First(p => p != PhotonNetwork.player).ID);
 	}
 
 	internal static void Reset()

@@ -22,7 +22,7 @@ namespace UnityEngine
 		internal static List<AsyncOperation> pendingOps = new List<AsyncOperation>();
 		internal static double time;
 		internal static HashSet<KeyCode> keysNext = new HashSet<KeyCode>(), keysNow = new HashSet<KeyCode>();
-		internal static HashSet<int> downNext = new HashSet<int>(), downNow = new HashSet<int>(), upNext = new HashSet<int>(), upNow = new HashSet<int>(), held = new HashSet<int>();
+		internal static HashSet<int> downNext = new HashSet<int>(), downNow = new HashSet<int>(), upNext = new HashSet<int>(), upNow = new HashSet<int>();
 
 		public static List<string> Log = new List<string>();
 		public static Vector3 mousePosition;
@@ -37,15 +37,15 @@ namespace UnityEngine
 			objects.Clear(); toDestroy.Clear(); invokes.Clear(); coroutines.Clear(); later.Clear(); prefabs.Clear(); pendingOps.Clear();
 			pendingScene = null; SceneManager.Reset();
 			time = 0; Time.timeScale = 1; Time.deltaTime = 0; Time.unscaledDeltaTime = 0; Time.frameCount = 0;
-			keysNext.Clear(); keysNow.Clear(); downNext.Clear(); downNow.Clear(); upNext.Clear(); upNow.Clear(); held.Clear();
+			keysNext.Clear(); keysNow.Clear(); downNext.Clear(); downNow.Clear(); upNext.Clear(); upNow.Clear();
 			mousePosition = Vector3.zero; touches.Clear(); Log.Clear(); LastOpenedURL = null;
 			Application.Reset(); AudioListener.pause = false; AudioListener.volume = 1; Physics.gravity = new Vector3(0, -9.81f, 0);
 			StubReset.All();
 		}
 
 		public static void KeyDown(KeyCode k) { keysNext.Add(k); }
-		public static void MouseDown(int b) { downNext.Add(b); held.Add(b); }
-		public static void MouseUp(int b) { upNext.Add(b); held.Remove(b); }
+		public static void MouseDown(int b) { downNext.Add(b); }
+		public static void MouseUp(int b) { upNext.Add(b); }
 		public static void RaiseLowMemory() { Application.RaiseLowMemory(); }
 		internal static void Later(Action a) { later.Add(a); }
 

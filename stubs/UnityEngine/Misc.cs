@@ -40,7 +40,6 @@ namespace UnityEngine
 		public static Vector3 mousePosition { get { return Engine.mousePosition; } }
 		public static bool GetMouseButtonDown(int button) { return Engine.downNow.Contains(button); }
 		public static bool GetMouseButtonUp(int button) { return Engine.upNow.Contains(button); }
-		public static bool GetMouseButton(int button) { return Engine.held.Contains(button); }
 		public static bool GetKeyDown(KeyCode key) { return Engine.keysNow.Contains(key); }
 		public static int touchCount { get { return Engine.touches.Count; } }
 		public static Touch GetTouch(int index) { return Engine.touches[index]; }
@@ -55,7 +54,6 @@ namespace UnityEngine
 		public static int targetFrameRate { get; set; } = -1;
 		public static string identifier { get { return "com.example.game"; } }
 		public static void OpenURL(string url) { Engine.LastOpenedURL = url; Debug.Log("OpenURL: " + url); }
-		public static void Quit() { Debug.Log("Application.Quit"); }
 	}
 
 	public static class PlayerPrefs
@@ -63,14 +61,9 @@ namespace UnityEngine
 		static Dictionary<string, object> prefs = new Dictionary<string, object>();
 		public static int GetInt(string key, int defaultValue = 0) { return prefs.TryGetValue(key, out var v) && v is int i ? i : defaultValue; }
 		public static float GetFloat(string key, float defaultValue = 0) { return prefs.TryGetValue(key, out var v) && v is float f ? f : defaultValue; }
-		public static string GetString(string key, string defaultValue = "") { return prefs.TryGetValue(key, out var v) && v is string s ? s : defaultValue; }
 		public static void SetInt(string key, int value) { prefs[key] = value; }
 		public static void SetFloat(string key, float value) { prefs[key] = value; }
-		public static void SetString(string key, string value) { prefs[key] = value; }
-		public static bool HasKey(string key) { return prefs.ContainsKey(key); }
-		public static void DeleteKey(string key) { prefs.Remove(key); }
 		public static void DeleteAll() { prefs.Clear(); }
-		public static void Save() { }
 	}
 
 	public class AsyncOperation

@@ -94,7 +94,6 @@ namespace UnityEngine
 		}
 		public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.target == this); }
 		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.target == this && i.method == methodName); }
-		public bool IsInvoking(string methodName) { return Engine.invokes.Any(i => i.target == this && i.method == methodName); }
 	}
 
 	public sealed class Coroutine
