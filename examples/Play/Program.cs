@@ -26,11 +26,11 @@ public static class Program
 		Scenes.Persistent();
 		if (multi)
 		{
-			Say("a saved game: levels 1-4 won, the bot tutorials played, 120 coins");
+			Say("a saved game: levels 1-4 won, the bot tutorials played, the 80 coins those wins paid");
 			PreferenceManager.setLevelLockingIndex(5);
 			PreferenceManager.SetMultiplayerUnlocked(5);
 			PreferenceManager.setIsTutorialLevelsWithBot(3);
-			PreferenceManager.SetCurrentBalance(120);
+			PreferenceManager.SetCurrentBalance(80);
 			PreferenceManager.SetIsGamePlayedFirstTime(0);
 			Internet();
 		}
