@@ -112,7 +112,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void Level_start_turns_on_the_single_player_roots_hides_this_levels_props_and_shows_the_first_hint()
+    public void LevelStartTurnsOnTheSinglePlayerRootsHidesThisLevelsPropsAndShowsTheFirstHint()
     {
         GameObject closet = null, window = null, door = null;
         Level(() =>
@@ -132,7 +132,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void Joystick_moves_the_player_sprint_doubles_it_and_the_touchpad_turns_the_camera_then_glides()
+    public void JoystickMovesThePlayerSprintDoublesItAndTheTouchpadTurnsTheCameraThenGlides()
     {
         Level();
         var follower = Obj("Follower", env).AddComponent<PositionSetter>();
@@ -175,7 +175,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void Walking_into_an_item_zone_shows_its_button_and_the_tap_collects_it_and_advances_the_hint()
+    public void WalkingIntoAnItemZoneShowsItsButtonAndTheTapCollectsItAndAdvancesTheHint()
     {
         TutorialCollect item = null;
         Level(() =>
@@ -200,7 +200,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void A_target_does_nothing_without_its_key_and_reacts_once_the_key_is_collected()
+    public void ATargetDoesNothingWithoutItsKeyAndReactsOnceTheKeyIsCollected()
     {
         Interactable key = null;
         Apply_Interactable target = null;
@@ -229,7 +229,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void Every_second_smash_redirects_the_neighbour()
+    public void EverySecondSmashRedirectsTheNeighbour()
     {
         destruction a = null, b = null;
         WayPoint dest = null;
@@ -256,7 +256,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void Door_opens_and_closes_a_locked_door_needs_its_key_and_a_match_sends_the_swing_on()
+    public void DoorOpensAndClosesALockedDoorNeedsItsKeyAndAMatchSendsTheSwingOn()
     {
         DoorManual door = null;
         Level(() =>
@@ -313,7 +313,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void Winning_shows_the_panel_once_with_20_coins_and_unlocks_the_next_level()
+    public void WinningShowsThePanelOnceWith20CoinsAndUnlocksTheNextLevel()
     {
         Collider zone = null;
         Level(() => { zone = Zone("Win"); zone.gameObject.AddComponent<LevelWin>(); });
@@ -334,7 +334,7 @@ public class LevelTests : GameTest
     [InlineData(1, 3, 3, false)]
     [InlineData(3, 3, 4, false)]
     [InlineData(4, 4, 5, true)]
-    public void The_unlock_index_rises_only_when_its_frontier_level_is_won_and_past_4_unlocks_multiplayer(int level, int index, int after, bool multi)
+    public void TheUnlockIndexRisesOnlyWhenItsFrontierLevelIsWonAndPast4UnlocksMultiplayer(int level, int index, int after, bool multi)
     {
         PreferenceManager.setLevelLockingIndex(index);
         Level();
@@ -348,7 +348,7 @@ public class LevelTests : GameTest
     [InlineData("OnNextPressed", Constant.SCENE.GAME_PLAYEpisode4, 2)]
     [InlineData("OnHomePressed", Constant.SCENE.MAIN_MENU, 1)]
     [InlineData("OnRetryPressed", Constant.SCENE.GAME_PLAYEpisode4, 1)]
-    public void Win_panel_buttons_show_the_wait_screen_and_load_their_scene_after_2s(string button, string scene, int level)
+    public void WinPanelButtonsShowTheWaitScreenAndLoadTheirSceneAfter2s(string button, string scene, int level)
     {
         Level(scene: "Other");
         hud.ShowLevelWin();
@@ -363,7 +363,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void Caught_by_the_neighbour_fails_the_level_and_Relife_brings_the_controls_back()
+    public void CaughtByTheNeighbourFailsTheLevelAndRelifeBringsTheControlsBack()
     {
         Level(() => player.AddComponent<Intruder>());
         Engine.Run(0.2f);
@@ -382,7 +382,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void Rotate_tutorial_freezes_the_player_until_the_camera_turns_and_shows_once()
+    public void RotateTutorialFreezesThePlayerUntilTheCameraTurnsAndShowsOnce()
     {
         Collider zone = null;
         Level(() => zone = Zone("RotateTutorial"));
@@ -406,7 +406,7 @@ public class LevelTests : GameTest
     [InlineData("ForwardTutorial", "forwardTutorialScreen")]
     [InlineData("RadarTutorial", "radarTutorialScreen")]
     [InlineData("HideTutorial", "hideTutorialPanel")]
-    public void Each_tutorial_zone_shows_its_screen_once_and_remembers_it_across_levels(string tag, string screen)
+    public void EachTutorialZoneShowsItsScreenOnceAndRemembersItAcrossLevels(string tag, string screen)
     {
         Collider zone = null;
         Level(() => zone = Zone(tag));
@@ -423,7 +423,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void The_pin_zone_offers_placement_only_once_the_pin_is_collected_and_arms_the_chair()
+    public void ThePinZoneOffersPlacementOnlyOnceThePinIsCollectedAndArmsTheChair()
     {
         Interactable pin = null;
         Collider spot = null, trap = null;
@@ -456,7 +456,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void Escape_pauses_only_once_the_intro_walk_has_ended_and_again_resumes()
+    public void EscapePausesOnlyOnceTheIntroWalkHasEndedAndAgainResumes()
     {
         Level(() =>
         {
@@ -484,7 +484,7 @@ public class LevelTests : GameTest
     [Theory]
     [InlineData(false)]
     [InlineData(true)]
-    public void Hiding_moves_the_camera_in_and_the_neighbour_stops_looking_until_the_player_comes_out(bool tutorial)
+    public void HidingMovesTheCameraInAndTheNeighbourStopsLookingUntilThePlayerComesOut(bool tutorial)
     {
         PlayerCheck check = null;
         Collider zone = null, help = null;
@@ -527,7 +527,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void The_paint_spray_lets_the_floor_and_the_wall_be_vandalized()
+    public void ThePaintSprayLetsTheFloorAndTheWallBeVandalized()
     {
         Interactable spray = null;
         VandalizeFloor floor = null;
@@ -559,7 +559,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void The_escape_caution_blinks_each_second_and_stops_while_disabled()
+    public void TheEscapeCautionBlinksEachSecondAndStopsWhileDisabled()
     {
         Level();
         var sign = Obj("Caution", hud.HUDITems).AddComponent<Image>();
@@ -579,7 +579,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void Props_the_light_button_switches_its_light_the_throw_button_throws_the_held_cup_and_the_lab_deals_three_cards()
+    public void PropsTheLightButtonSwitchesItsLightTheThrowButtonThrowsTheHeldCupAndTheLabDealsThreeCards()
     {
         LightOnOFF light = null;
         PickObject cup = null;

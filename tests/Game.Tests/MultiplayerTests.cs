@@ -271,7 +271,7 @@ public class MultiplayerTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void Matchmaking_NewMessageEvery3s_AloneFor30s_ClosesRoomAndStartsBotMatchAsThief()
+    public void MatchmakingNewMessageEvery3sAloneFor30sClosesRoomAndStartsBotMatchAsThief()
     {
         Build();
         Begin();
@@ -291,7 +291,7 @@ public class MultiplayerTests : GameTest, IDisposable
     [Theory]
     [InlineData(true, Mode.Theif, "Player")]
     [InlineData(false, Mode.Neighbor, "Enemy")]
-    public void Matchmaking_SecondPlayerInRoom_StartsOnlineMatch_OwnCharacterThroughPhoton(bool master, Mode role, string tag)
+    public void MatchmakingSecondPlayerInRoomStartsOnlineMatchOwnCharacterThroughPhoton(bool master, Mode role, string tag)
     {
         Online(master);
         Assert.Equal(role, CentralVariables.GAME_MODE);
@@ -303,7 +303,7 @@ public class MultiplayerTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void Matchmaking_RetryAfterLostConnection_SearchesAgain_CancelGoesToMenu()
+    public void MatchmakingRetryAfterLostConnectionSearchesAgainCancelGoesToMenu()
     {
         Build();
         Begin();
@@ -323,7 +323,7 @@ public class MultiplayerTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void BotMatch_VsCountdownThenObjective_SpawnsThiefAndPatrollingBot_ClockAndSecondaryCamera()
+    public void BotMatchVsCountdownThenObjectiveSpawnsThiefAndPatrollingBotClockAndSecondaryCamera()
     {
         Build();
         Begin();
@@ -350,7 +350,7 @@ public class MultiplayerTests : GameTest, IDisposable
     [InlineData(3, false, 50)]
     [InlineData(1, false, 100)]
     [InlineData(3, true, 100)]
-    public void MatchFee_50Once_NotInTutorialsNorAfterRewardedEntry(int tutorial, bool rewarded, int balance)
+    public void MatchFee50OnceNotInTutorialsNorAfterRewardedEntry(int tutorial, bool rewarded, int balance)
     {
         Build(tutorial);
         CentralVariables.WatchRewardedVideoToPlay = rewarded;
@@ -361,7 +361,7 @@ public class MultiplayerTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void Traps_NeighbourPicksUpToMax_SpawnTrapsSendsList_HitBlinksOnRadarWithAlert()
+    public void TrapsNeighbourPicksUpToMaxSpawnTrapsSendsListHitBlinksOnRadarWithAlert()
     {
         Build();
         PhotonServer.OpenRemoteRoom("Remote");
@@ -387,7 +387,7 @@ public class MultiplayerTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void Traps_ThiefGetsRemoteList_HitTrapsHimFor5s()
+    public void TrapsThiefGetsRemoteListHitTrapsHimFor5s()
     {
         Online(true);
         gm.SpawnTrapsRemote("2,x,9");
@@ -409,7 +409,7 @@ public class MultiplayerTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void StealAndEscape_GiftBoxTakenOncePerRound_ExitEndsMatchEscaped()
+    public void StealAndEscapeGiftBoxTakenOncePerRoundExitEndsMatchEscaped()
     {
         BotMatch();
         var box = data.StealObj[1].GetComponent<InteractableMultiplayer>();
@@ -433,7 +433,7 @@ public class MultiplayerTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void Caught_BotSeesThief_CinematicThenFailScreen()
+    public void CaughtBotSeesThiefCinematicThenFailScreen()
     {
         BotMatch();
         var thief = Tagged(Constant.TAG.PLAYER);
@@ -449,7 +449,7 @@ public class MultiplayerTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void TimeUp_After300s_DrawScreen_LaterResultIgnored()
+    public void TimeUpAfter300sDrawScreenLaterResultIgnored()
     {
         BotMatch();
         Engine.Run(300);
@@ -464,7 +464,7 @@ public class MultiplayerTests : GameTest, IDisposable
     [Theory]
     [InlineData(true, "Congrats! You have successfully stolen the item.")]
     [InlineData(false, "The intruder has stolen from your house and has escape.")]
-    public void Result_OnlineEscape_ThiefWinsNeighbourLoses_OneResultPerRound(bool thief, string text)
+    public void ResultOnlineEscapeThiefWinsNeighbourLosesOneResultPerRound(bool thief, string text)
     {
         Online(thief);
         if (thief) Escape();
@@ -481,7 +481,7 @@ public class MultiplayerTests : GameTest, IDisposable
     [Theory]
     [InlineData(0, 1)]
     [InlineData(1, 3)]
-    public void BotTutorials_FreeStartAtFixedSpawn_ResultMovesCounterOn(int tutorial, int after)
+    public void BotTutorialsFreeStartAtFixedSpawnResultMovesCounterOn(int tutorial, int after)
     {
         BotMatch(tutorial);
         Assert.Equal(100, PreferenceManager.currentBalance);
@@ -503,7 +503,7 @@ public class MultiplayerTests : GameTest, IDisposable
     [Theory]
     [InlineData(120, true)]
     [InlineData(80, false)]
-    public void Rematch_BotMatch_Needs50Coins_ThenNewRoundAfterObjective(int coins, bool rematch)
+    public void RematchBotMatchNeeds50CoinsThenNewRoundAfterObjective(int coins, bool rematch)
     {
         BotMatch(coins: coins);
         Escape();
@@ -525,7 +525,7 @@ public class MultiplayerTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void Rematch_OnlineInvite_NoAnswerIn15sShowsResponse_OpponentAcceptStartsRound()
+    public void RematchOnlineInviteNoAnswerIn15sShowsResponseOpponentAcceptStartsRound()
     {
         Online(true);
         Escape();
@@ -543,7 +543,7 @@ public class MultiplayerTests : GameTest, IDisposable
     [InlineData("accept")]
     [InlineData("decline")]
     [InlineData("timeout")]
-    public void Rematch_InviteReceived_AcceptPaysAndStarts_DeclineGoesHome_TimeoutDisconnects(string answer)
+    public void RematchInviteReceivedAcceptPaysAndStartsDeclineGoesHomeTimeoutDisconnects(string answer)
     {
         Online(false);
         gm.remoteMissionComplete((int)Mode.Theif, (int)MS.Escaped);
@@ -562,7 +562,7 @@ public class MultiplayerTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void Controls_BoundToOwnPlayer_JoystickMoves_LookSitStandSprint_RemoteRunSound()
+    public void ControlsBoundToOwnPlayerJoystickMovesLookSitStandSprintRemoteRunSound()
     {
         Online(true);
         var thief = Tagged(Constant.TAG.PLAYER);
@@ -594,7 +594,7 @@ public class MultiplayerTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void Pause_EscapeShowsPause_ResumeHides_HomeDisconnectsAndLoadsMenu()
+    public void PauseEscapeShowsPauseResumeHidesHomeDisconnectsAndLoadsMenu()
     {
         BotMatch();
         Engine.KeyDown(KeyCode.Escape);
@@ -616,7 +616,7 @@ public class MultiplayerTests : GameTest, IDisposable
     [Theory]
     [InlineData(true, "Your Opponent could not beat you and left.")]
     [InlineData(false, "You lost the match due to slow internet connection.")]
-    public void Leaving_OpponentLeftIsAWin_LostConnectionIsALoss(bool opponentLeft, string text)
+    public void LeavingOpponentLeftIsAWinLostConnectionIsALoss(bool opponentLeft, string text)
     {
         Online(true);
         if (opponentLeft) PhotonServer.RemoveRemotePlayer();
