@@ -31,13 +31,11 @@ public class WayPointMovement : MonoBehaviour {
 			Patrol(true);
 	}
 
-	// The multiplayer bot: its points, its speed, and whether it roams them at random; a ghost is not seen.
+	// The multiplayer bot: its points, its speed, and whether it roams them at random.
 	public void Init (WayPoint[] wayPoints, int speed, bool moveRandom) {
 		wayPointsData = wayPoints;
 		speedFactor = speed;
 		moveRandomInWayPoints = moveRandom;
-		if (Obj != null)
-			Obj.SetActive(!isGhost);
 		index = 0;
 		Patrol(true);
 	}

@@ -5,14 +5,12 @@ using UnityEngine;
 public class MapMarker : MonoBehaviour
 {
 	public GameObject markerImage;
-	public bool isActive;
 
 	void OnEnable() { Show(true); }
 	void OnDisable() { Show(false); }
 
 	void Show(bool on)
 	{
-		isActive = on;
 		if (markerImage != null) markerImage.SetActive(on);
 	}
 }

@@ -33,7 +33,7 @@ namespace Tapdaq
 		// The reward arrives when the video has played, a frame later.
 		public static void ShowRewarded(string placement, Action<TDVideoReward> onReward)
 		{
-			if (Show(placement)) Engine.Later(() => onReward(new TDVideoReward { RewardAmount = 20, RewardName = "Coins" }));
+			if (Show(placement)) Engine.Later(() => onReward(new TDVideoReward { RewardAmount = 20 }));
 		}
 
 		// A loaded native ad's image (a placeholder sprite named after it), or null.

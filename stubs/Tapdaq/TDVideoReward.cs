@@ -4,6 +4,5 @@ namespace Tapdaq
 	public class TDVideoReward
 	{
 		public int RewardAmount { get; set; }
-		public string RewardName { get; set; }
 	}
 }

@@ -36,10 +36,10 @@ namespace UnityEngine
 			foreach (var g in objects) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
 			objects.Clear(); toDestroy.Clear(); invokes.Clear(); coroutines.Clear(); later.Clear(); prefabs.Clear(); pendingOps.Clear();
 			pendingScene = null; SceneManager.Reset();
-			time = 0; Time.timeScale = 1; Time.deltaTime = 0; Time.unscaledDeltaTime = 0; Time.frameCount = 0;
+			time = 0; Time.timeScale = 1; Time.deltaTime = 0; Time.frameCount = 0;
 			keysNext.Clear(); keysNow.Clear(); downNext.Clear(); downNow.Clear(); upNext.Clear(); upNow.Clear();
 			mousePosition = Vector3.zero; touches.Clear(); Log.Clear(); LastOpenedURL = null;
-			Application.Reset(); AudioListener.pause = false; AudioListener.volume = 1; Physics.gravity = new Vector3(0, -9.81f, 0);
+			Application.Reset(); AudioListener.pause = false; Physics.gravity = new Vector3(0, -9.81f, 0);
 			StubReset.All();
 		}
 
@@ -72,7 +72,6 @@ namespace UnityEngine
 		public static void Frame(float dt = 1 / 30f)
 		{
 			Time.frameCount++;
-			Time.unscaledDeltaTime = dt;
 			Time.deltaTime = dt * Time.timeScale;
 			time += Time.deltaTime;
 			(keysNow, keysNext) = (keysNext, keysNow); keysNext.Clear();

@@ -9,7 +9,6 @@ namespace UnityEngine
 	public sealed class AudioListener : Behaviour
 	{
 		public static bool pause { get; set; }
-		public static float volume { get; set; } = 1;
 	}
 
 	public sealed class AudioSource : Behaviour
@@ -18,11 +17,9 @@ namespace UnityEngine
 		public float volume { get; set; } = 1;
 		public float pitch { get; set; } = 1;
 		public bool loop { get; set; }
-		public bool mute { get; set; }
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
-		public void Pause() { isPlaying = false; }
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { Debug.Log("PlayClipAtPoint: " + clip?.name); }
 	}
 
@@ -30,16 +27,12 @@ namespace UnityEngine
 	{
 		internal Dictionary<string, object> parameters = new Dictionary<string, object>();
 		internal Dictionary<int, float> layerWeights = new Dictionary<int, float>();
-		internal string state;
 		public float speed { get; set; } = 1;
 		public void SetInteger(string name, int value) { parameters[name] = value; }
 		public int GetInteger(string name) { return parameters.TryGetValue(name, out var v) && v is int i ? i : 0; }
-		public void SetFloat(string name, float value) { parameters[name] = value; }
-		public float GetFloat(string name) { return parameters.TryGetValue(name, out var v) && v is float f ? f : 0; }
 		public void SetBool(string name, bool value) { parameters[name] = value; }
 		public bool GetBool(string name) { return parameters.TryGetValue(name, out var v) && v is bool b && b; }
 		public void SetTrigger(string name) { parameters[name] = true; }
-		public void Play(string stateName) { state = stateName; }
 		public void SetLayerWeight(int layerIndex, float weight) { layerWeights[layerIndex] = weight; }
 	}
 
@@ -88,7 +81,6 @@ namespace UnityEngine
 		}
 		public float fieldOfView { get; set; } = 60;
 		public float farClipPlane { get; set; } = 1000;
-		public float depth { get; set; }
 		public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
 		public Vector3 ScreenToWorldPoint(Vector3 position) { return position; }
 	}
@@ -96,7 +88,6 @@ namespace UnityEngine
 	public sealed class ParticleSystem : Component
 	{
 		public bool isPlaying { get; private set; } = true;
-		public void Play() { isPlaying = true; }
 		public void Stop(bool withChildren = true) { isPlaying = false; }
 		public bool IsAlive(bool withChildren = true) { return isPlaying; }
 	}

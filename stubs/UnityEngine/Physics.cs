@@ -1,4 +1,4 @@
-// Stand-in for Unity's physics: colliders as axis-aligned boxes for Raycast, Rigidbody (records forces), Collision.
+// Stand-in for Unity's physics: colliders as axis-aligned boxes for Raycast, Rigidbody (forces are not simulated), Collision.
 using System;
 using System.Linq;
 
@@ -9,9 +9,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider { get; internal set; }
-		public Vector3 point { get; internal set; }
-		public float distance { get; internal set; }
-		public Transform transform { get { return collider?.transform; } }
 	}
 
 	public static class Physics
@@ -43,7 +40,7 @@ namespace UnityEngine
 				}
 				if (inside || near > far || near > best) continue;
 				best = near;
-				hitInfo = new RaycastHit { collider = c, point = origin + d * near, distance = near };
+				hitInfo = new RaycastHit { collider = c };
 			}
 			return hitInfo.collider != null;
 		}
@@ -53,7 +50,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled { get; set; } = true;
-		public bool isTrigger { get; set; }
 		internal virtual void Box(out Vector3 min, out Vector3 max)
 		{
 			var h = transform.lossyScale * 0.5f;
@@ -87,11 +83,9 @@ namespace UnityEngine
 	{
 		public bool useGravity { get; set; } = true;
 		public bool isKinematic { get; set; }
-		public Vector3 velocity { get; set; }
-		public Vector3 angularVelocity { get; set; }
-		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) { velocity += force; }
-		public void AddRelativeForce(Vector3 force) { velocity += transform.TransformDirection(force); }
-		public void AddRelativeTorque(Vector3 torque) { angularVelocity += transform.TransformDirection(torque); }
+		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) { }
+		public void AddRelativeForce(Vector3 force) { }
+		public void AddRelativeTorque(Vector3 torque) { }
 	}
 
 	public class ConstantForce : Behaviour { }

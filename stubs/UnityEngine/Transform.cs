@@ -14,7 +14,6 @@ namespace UnityEngine
 		public Vector3 localScale { get; set; } = Vector3.one;
 
 		public Transform parent { get { return parentField; } set { SetParent(value); } }
-		public Transform root { get { return parentField == null ? this : parentField.root; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 

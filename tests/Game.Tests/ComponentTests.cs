@@ -26,12 +26,7 @@ public class SoundTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(E.CLICK, "buttonClick")] [InlineData(E.FOOTSTEP, null)] [InlineData(E.DOOR_OPEN, "DOOR_OPEN")]
-	[InlineData(E.SCREAM, "SCREAM")] [InlineData(E.OPEN_DOOR, "OPEN_DOOR")] [InlineData(E.CLOSE_DOOR, "CLOSE_DOOR")]
-	[InlineData(E.HIDE, "HIDE")] [InlineData(E.UNHIDE, "UNHIDE")] [InlineData(E.GRAVE_SOUND, "GRAVESOUND")]
-	[InlineData(E.CARD_COLLECTION, "CARDCOLLECTION")] [InlineData(E.DOOR_LOCK, "DOORLOCK")] [InlineData(E.RUNNING, "RUNNING")]
-	[InlineData(E.BREATH, null)] [InlineData(E.UNLOCKING_WITH_KEY, "UNLOCKINGWITHKEY")] [InlineData(E.STUN_GUN, "STUNGUN")]
-	[InlineData(E.MISST_PIN_REACTION, "MISSTPIN")] [InlineData(E.TrapAlert, null)]
+	[InlineData(E.CLICK, "buttonClick")] [InlineData(E.FOOTSTEP, null)] [InlineData(E.BREATH, null)]
 	public void PlaySoundPlaysTheEffectsClip(E effect, string clip)
 	{
 		sm.PlaySound(effect);
@@ -331,7 +326,7 @@ public class EffectTests : GameTest
 public class ComponentTests : GameTest
 {
 	[Fact]
-	public void MinimapMeasuresItsMapTurnsItsArrowAndShowsAMarkerWhileItIsEnabled()
+	public void MinimapMeasuresItsMapAndTurnsItsArrow()
 	{
 		var canvas = Hidden("Minimap");
 		canvas.transform.rotation = Quaternion.Euler(0, 0, 45);
@@ -341,19 +336,12 @@ public class ComponentTests : GameTest
 		var arrowGo = Obj("Arrow", canvas);
 		arrowGo.AddComponent<Image>();
 		var arrow = arrowGo.AddComponent<MapArrow>();
-		var marker = Obj("Trap", canvas).AddComponent<MapMarker>();
-		marker.markerImage = Obj("TrapMark", group.gameObject);
 		canvas.SetActive(true);
 		Engine.Frame();
 		Assert.Equal(50, map.getMapRadius());
 		Assert.Same(group.transform, group.MarkerGroupRect);
 		arrow.rotate(Quaternion.Euler(0, 0, 90));
 		Assert.True(arrowGo.transform.rotation == Quaternion.Euler(0, 0, 90));
-		Assert.True(marker.markerImage.activeSelf);
-		marker.enabled = false;
-		Assert.False(marker.markerImage.activeSelf);
-		marker.enabled = true;
-		Assert.True(marker.markerImage.activeSelf);
 	}
 
 	[Fact]

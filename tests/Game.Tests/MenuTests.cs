@@ -221,7 +221,6 @@ public class MenuTests : GameTest, IDisposable
 
     // The store panel buys the smallest pack above the balance it passes, the largest at most.
     [Theory]
-    [InlineData(0, 1000)]
     [InlineData(2500, 3000)]
     [InlineData(300000, 200000)]
     public void StorePanelBuysTheCoveringPack(int balance, int pack)

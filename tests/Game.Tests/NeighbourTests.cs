@@ -319,18 +319,15 @@ public class NeighbourTests : GameTest
 	}
 
 	[Fact]
-	public void BotInitWalksItsPointsAtItsSpeedUnseenWhenAGhost()
+	public void BotInitWalksItsPointsAtItsSpeed()
 	{
 		var points = new[] { Point(0, 4), Point(4, 0), Point(-4, 0) };
 		var bot = Obj("Bot");
 		bot.AddComponent<NavMeshAgent>();
 		var w = bot.AddComponent<WayPointMovement>();
-		w.Obj = Obj("Mesh", bot);
-		w.isGhost = true;
 		w.OnWayPointReached += () => reached.Add(bot.transform.position);
 		w.Init(points, 2, true);
 		Engine.Run(20);
-		Assert.False(w.Obj.activeSelf);
 		Assert.Equal(2, bot.GetComponent<NavMeshAgent>().speed);
 		Assert.True(reached.Count >= 3);
 		Assert.All(reached, r => Assert.Contains(r, System.Array.ConvertAll(points, p => p.transform.position)));
