@@ -218,7 +218,8 @@ public class CarouselEventListenerNew : MonoBehaviour
 	}
 	public void RotateToEpisode2(){
 
-		StartCoroutine ("rotateToEpisode2");
+		// Runs on the menu, since each slide's move() stops every coroutine of the carousel.
+		menu.StartCoroutine (rotateToEpisode2 ());
 
 	}
 	 IEnumerator rotateToEpisode2(){

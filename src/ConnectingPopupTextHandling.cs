@@ -179,6 +179,7 @@ public class ConnectingPopupTextHandling : MonoBehaviour
     public void CancelBtnPressed()
     {
         Constant.LogDesignEvent("Multiplayer:Connect:Cancel");
+        PhotonConnectionManager.instance.DisableConnection();
         SceneManager.LoadScene(Constant.SCENE.MAIN_MENU);
     }
 

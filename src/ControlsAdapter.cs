@@ -24,7 +24,7 @@ public class ControlsAdapter : Photon.MonoBehaviour {
 		mPhotnoView = GetComponent<PhotonView> ();
 		if (mPhotnoView.isMine || CentralVariables.isLocalMultiplayer) {
 			MovementJoystick = FindObjectOfType<JoyStickNew.CNJoystickNew> ();
-			player = FindObjectOfType<Controller3DExampleMultiplayer> ();
+			player = GetComponent<Controller3DExampleMultiplayer> ();
 			myCam = FindObjectOfType<CameraFollowExampleMultiplayer> ();
 			FindObjectOfType<PositionSetter>().target = gameObject;
 			player._mainCameraTransform = myCam.transform;

@@ -91,6 +91,7 @@ public class MultiplayerUIController : MonoBehaviour {
 	}
 
 	public void OnHomePressed () {
+		PhotonConnectionManager.instance.DisableConnection ();
 		SceneManager.LoadScene (Constant.SCENE.MAIN_MENU);
 	}
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 public class PhotonConnectionManager : MonoBehaviour {
 
@@ -28,6 +29,21 @@ public class PhotonConnectionManager : MonoBehaviour {
 
 	void OnPhotonRandomJoinFailed (object[] codeAndMsg) {
 		PhotonNetwork.CreateRoom (null, new RoomOptions { MaxPlayers = 2 }, null);
+	}
+
+	// A failed or lost connection before a match stops the search and shows the retry panel
+	// (RetryBtnPressed connects again).
+	void OnConnectionFail (DisconnectCause cause) {
+		if (CentralVariables.GAME_MODE == CentralVariables.MP_MODE.None) {
+			ConnectingPopupTextHandling popup = FindObjectOfType<ConnectingPopupTextHandling> ();
+			popup.StopCoroutine ("TimerForConnectingPopUp");
+			popup.title.GetComponent<Image> ().sprite = popup.RetryPaneltitle;
+			popup.RetryPanel.SetActive (true);
+		}
+	}
+
+	void OnFailedToConnectToPhoton (DisconnectCause cause) {
+		OnConnectionFail (cause);
 	}
 
 	// Nobody else can join; the local player stays in the room as its master (bot match).

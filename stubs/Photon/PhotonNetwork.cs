@@ -30,7 +30,7 @@ public class RoomOptions
 
 public class TypedLobby { }
 
-public enum DisconnectCause { DisconnectByClientTimeout }
+public enum DisconnectCause { DisconnectByClientTimeout, ExceptionOnConnect }
 
 public static class PhotonNetwork
 {
@@ -40,9 +40,14 @@ public static class PhotonNetwork
 	public static bool inRoom { get { return room != null; } }
 	public static bool isMasterClient { get { return player.IsMasterClient; } }
 
-	// Connects and joins the lobby (PUN's autoJoinLobby): OnJoinedLobby.
+	// Connects and joins the lobby (PUN's autoJoinLobby): OnJoinedLobby; OnFailedToConnectToPhoton while the server is unreachable.
 	public static bool ConnectUsingSettings(string gameVersion)
 	{
+		if (PhotonServer.Unreachable)
+		{
+			Engine.Later(() => Send("OnFailedToConnectToPhoton", DisconnectCause.ExceptionOnConnect));
+			return true;
+		}
 		Engine.Later(() =>
 		{
 			connected = true;

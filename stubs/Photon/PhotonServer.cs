@@ -1,4 +1,4 @@
-// Stand-in for the Photon game server, with the host's (tests') hooks: a remote player's room, remote players joining and leaving, a dropped connection, remote objects, and the RPCs sent to other clients.
+// Stand-in for the Photon game server, with the host's (tests') hooks: a remote player's room, remote players joining and leaving, an unreachable server, a dropped connection, remote objects, and the RPCs sent to other clients.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -42,6 +42,9 @@ public static class PhotonServer
 		Engine.Later(() => PhotonNetwork.Send("OnPhotonPlayerDisconnected", p));
 	}
 
+	// While set, connecting fails: OnFailedToConnectToPhoton(cause).
+	public static bool Unreachable;
+
 	// The connection is lost: OnConnectionFail(cause).
 	public static void DropConnection()
 	{
@@ -60,6 +63,7 @@ public static class PhotonServer
 		rooms.Clear();
 		SentRpcs.Clear();
 		lastViewId = 0;
+		Unreachable = false;
 		PhotonNetwork.Reset();
 	}
 }

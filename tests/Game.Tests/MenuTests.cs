@@ -152,6 +152,8 @@ public class MenuTests : GameTest, IDisposable
         Assert.Equal(2, c.i);
         c.RotateToEpisode2(); Engine.Run(0.5f);
         Assert.Equal(3, c.i);
+        c.i = 1; c.RotateToEpisode2(); Engine.Run(0.5f);
+        Assert.Equal(3, c.i);
     }
 
     [Fact]

@@ -306,20 +306,33 @@ public class MultiplayerTests : GameTest, IDisposable
     public void MatchmakingRetryAfterLostConnectionSearchesAgainCancelGoesToMenu()
     {
         Build();
+        popup.RetryPaneltitle = new Sprite();
+        PhotonServer.Unreachable = true;
         Begin();
+        Assert.True(popup.RetryPanel.activeSelf);
+        PhotonServer.Unreachable = false;
+        popup.RetryBtnPressed();
         Engine.Run(10);
         PhotonServer.DropConnection();
-        Engine.Frame();
+        Engine.Run(30);
         Assert.False(PhotonNetwork.connected);
+        Assert.Equal(Mode.None, CentralVariables.GAME_MODE);
+        Assert.True(popup.RetryPanel.activeSelf);
+        Assert.Same(popup.RetryPaneltitle, popup.title.GetComponent<Image>().sprite);
         popup.RetryBtnPressed();
         Engine.Run(0.2f);
         Assert.True(PhotonNetwork.inRoom);
         Assert.Equal("Searching", popup.MessageText.text);
         Engine.Run(25);
         Assert.Equal(Mode.None, CentralVariables.GAME_MODE);
+        var room = PhotonNetwork.room;
         popup.CancelBtnPressed();
         Engine.Frame();
         Assert.Equal(Constant.SCENE.MAIN_MENU, SceneManager.GetActiveScene().name);
+        Build();
+        Begin();
+        Assert.True(PhotonNetwork.inRoom);
+        Assert.NotSame(room, PhotonNetwork.room);
     }
 
     [Fact]
@@ -564,10 +577,16 @@ public class MultiplayerTests : GameTest, IDisposable
     [Fact]
     public void ControlsBoundToOwnPlayerJoystickMovesLookSitStandSprintRemoteRunSound()
     {
-        Online(true);
+        Build();
+        Begin();
+        PhotonServer.AddRemotePlayer();
+        Engine.Run(5);
+        PhotonServer.InstantiateRemote("Neighbour", new Vector3(0, 0, 50), Quaternion.identity); // created before the own thief
+        Engine.Run(11);
         var thief = Tagged(Constant.TAG.PLAYER);
         var a = thief.GetComponent<ControlsAdapter>();
         Assert.Same(a, hud.multiplayerControlAdapter);
+        Assert.Same(thief.GetComponent<Controller3DExampleMultiplayer>(), a.player);
         Assert.Same(thief, UnityEngine.Object.FindObjectOfType<PositionSetter>().target);
         Assert.False(a.PlayerMesh.GetComponent<SkinnedMeshRenderer>().enabled);
         var at = thief.transform.position;
@@ -626,5 +645,8 @@ public class MultiplayerTests : GameTest, IDisposable
         Assert.Equal(!opponentLeft, ui.LevelFailScreen.activeSelf);
         Assert.Equal(text, opponentLeft ? ui.WinText.text : ui.LoseText.text);
         Assert.Equal(MS.Left, CentralVariables.Curr_Mission_State);
+        ui.OnHomePressed();
+        Engine.Frame();
+        Assert.False(PhotonNetwork.connected);
     }
 }
