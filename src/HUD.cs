@@ -37,6 +37,8 @@ public class HUD : MonoBehaviour {
 	}
 
 	public void LevelFailed (int reason) {
+		if (isLevelWon)
+			return;
 		Debug.Log ("Level failed, reason " + reason);
 		SetControls (false);
 		levelFailPanel.SetActive (true);

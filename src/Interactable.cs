@@ -53,6 +53,10 @@ public class Interactable : MonoBehaviour {
 	public virtual void onCollection () {
 		interactionBtn.SetActive (false);
 		gameManager.AddKeyToInventory (ObjectID);
+		if (ShouldUpdateHintHere) {
+			Constant.HintCount++;
+			GameObject.FindGameObjectWithTag ("Hint").GetComponent<HintManager> ().CurrHint ();
+		}
 		StartCoroutine (CollectObject (mObject));
 	}
 

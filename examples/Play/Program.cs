@@ -66,7 +66,7 @@ public static class Program
 		Tap(Scenes.key.interactionBtn);
 		Engine.Run(1.6f);
 		Scenes.key.gameObject.SendMessage("OnTriggerExit", Scenes.playerCam);
-		Say("key collected " + UnityEngine.Object.FindObjectOfType<GameManager>().hasKey(1) + "; at the control terminal: tap its button");
+		Say("key collected " + UnityEngine.Object.FindObjectOfType<GameManager>().hasKey(1) + ", hint: " + UnityEngine.Object.FindObjectOfType<HintManager>().hintText.text + "; at the control terminal: tap its button");
 		Enter(Scenes.terminal, Scenes.playerCam);
 		Tap(Scenes.terminal.interactionBtn);
 		Engine.Run(1);

@@ -143,6 +143,7 @@ public static class Scenes
 
 		key = Item<Interactable>("Key", single, new Vector3(0, 1, 3));
 		key.ObjectID = 1;
+		key.ShouldUpdateHintHere = true;
 		terminal = Item<ControlTerminal>("Terminal", single, new Vector3(2, 1, 4));
 		terminal.DependencyObjectId = 1;
 	}

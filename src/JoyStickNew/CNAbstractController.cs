@@ -33,6 +33,10 @@ namespace JoyStickNew
             CurrentAxisValues = Vector2.zero;
             OnFingerLifted();
         }
+        void OnDisable()
+        {
+            ResetControlState();
+        }
         protected virtual void TweakControl(Vector2 touchPosition)
         {
         }

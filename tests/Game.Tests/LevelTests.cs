@@ -207,6 +207,7 @@ public class LevelTests : GameTest
         Level(() =>
         {
             key = Item<Interactable>(5);
+            key.ShouldUpdateHintHere = true;
             target = Item<Apply_Interactable>();
             target.DependencyObjectId = 5;
             target.TargetObject = Hidden("Screw", env);
@@ -220,12 +221,13 @@ public class LevelTests : GameTest
 
         Enter(key, camCol);
         Tap(key.interactionBtn);
+        Assert.Equal("Open the door", hint.hintText.text);
         Exit(key, camCol);
         Enter(target, camCol);
         Tap(target.interactionBtn);
         Assert.True(target.TargetObject.activeSelf);
         Assert.False(target.objCol.enabled);
-        Assert.Equal(1, Constant.HintCount);
+        Assert.Equal(2, Constant.HintCount);
     }
 
     [Fact]
@@ -317,13 +319,21 @@ public class LevelTests : GameTest
     {
         Collider zone = null;
         Level(() => { zone = Zone("Win"); zone.gameObject.AddComponent<LevelWin>(); });
+        Engine.touches.Add(new Touch { fingerId = 1, position = new Vector2(100, 100), phase = TouchPhase.Began });
+        Engine.Frame();
+        Engine.touches[0] = new Touch { fingerId = 1, position = new Vector2(100, 300), phase = TouchPhase.Moved };
+        Engine.Frame();
         Enter(zone, playerCol);
+        var held = player.transform.position;
         Assert.False(zone.gameObject.activeSelf);
         Assert.True(hud.isLevelWon && hud.levelCompletePanel.activeSelf);
         Assert.False(hud.HUDITems.activeSelf || hud.joyStick.activeSelf);
         Assert.False(hint.hintBar.activeSelf);
         hud.ShowLevelWin();
+        hud.LevelFailed(1);
         Engine.Run(1);
+        Assert.False(hud.levelFailPanel.activeSelf);
+        Assert.Equal(held, player.transform.position);
         Assert.Equal(20, PreferenceManager.currentBalance);
         Assert.Equal("20", hud.levelCompletePanel.GetComponent<LevelComplete>().rewardTxt.text);
         Assert.Equal(2, PreferenceManager.getLevelLockingIndex());
