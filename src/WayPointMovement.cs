@@ -148,6 +148,9 @@ public class WayPointMovement : MonoBehaviour {
 	}
 
 	void Leave (WayPoint point) {
+		CancelInvoke("Say");
+		if (Obj != null)
+			Obj.transform.localRotation = Quaternion.identity;
 		if (point.IsDialogueInLoop)
 			GetComponent<AudioSource>().Stop();
 		if (SecondaryCamera != null) {

@@ -92,7 +92,8 @@ public class NeighbourTests : GameTest
 		talk.waitTime = 2; talk.animationToPlay = Enemy_States.ShoutBeforeLeave; talk.animationSpeedOnReach = 0.5f;
 		talk.Dialogue = new AudioClip { name = "hum" }; talk.IsDialogueInLoop = true;
 		talk.EnableObject = Hidden("Lamp"); talk.FieldOfView = 30; talk.ShouldSecondaryCameraLarge = true;
-		talk.RedirectToNextPoint = Point(4, 8);
+		var next = talk.RedirectToNextPoint = Point(4, 8);
+		(next.Dialogue, next.IsDialogueInLoop, next.WaitToPlayDialogue) = (talk.Dialogue, true, 3);
 		var end = Point(0, 8);
 		end.ShouldLevelComplete = true; end.WaitForLevelComplete = 1;
 		intro.waitTime = 1;
@@ -119,6 +120,7 @@ public class NeighbourTests : GameTest
 		Assert.Equal(new[] { intro.transform.position, talk.transform.position, talk.RedirectToNextPoint.transform.position, end.transform.position }, reached);
 		Assert.True(hud.isLevelWon);
 		Assert.True(hud.levelCompletePanel.activeSelf);
+		Assert.False(Voice.isPlaying);
 	}
 
 	[Fact]
@@ -129,7 +131,8 @@ public class NeighbourTests : GameTest
 		var beat = player.AddComponent<HeartBeatEffect>();
 		(beat.Neighbour, beat.dangerSound, beat.fastHeartBeat, beat.distanceForFastHeartBeat) = (enemy, Hidden("Danger"), player.AddComponent<AudioSource>(), 20);
 		player.transform.position = new Vector3(0, 0, 6);
-		Start(Point(0, 0), Point(5, 0));
+		var first = Point(0, 0);
+		Start(first, Point(5, 0));
 		Engine.Run(0.5f);
 		Assert.True(eyes.foundPlayer);
 		Assert.True(sound.enemyDetection.isPlaying);
@@ -141,6 +144,7 @@ public class NeighbourTests : GameTest
 		Assert.Equal((int)Enemy_States.Catch, State);
 		Assert.InRange(enemy.transform.position.z, 4, 5);
 		player.transform.position = new Vector3(0, 0, 30);
+		first.transform.eulerAngles = new Vector3(0, 180, 0);
 		fail.OnRelifePressed();
 		Assert.Equal(Vector3.zero, enemy.transform.position);
 		Assert.False(hud.levelFailPanel.activeSelf);
