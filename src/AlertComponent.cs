@@ -10,7 +10,9 @@ public class AlertComponent : MonoBehaviour {
 	bool looking = true;
 	Transform player;
 
+	// A level starts with the player out in the open, however the last one ended.
 	void Start () {
+		hidePlayer = false;
 		player = GameObject.FindGameObjectWithTag(Constant.TAG.PLAYER).transform;
 	}
 

@@ -20,7 +20,8 @@ public class HUD : MonoBehaviour {
 	public AudioSource bgSound;
 
 	LightOnOFF currentLight;
-	int level9Counter;
+	int level9Counter, ducks;
+	float bgVolume;
 
 	// The player starts each level empty-handed: the pin and the paint spray are handed over during it.
 	void Start () {
@@ -61,12 +62,15 @@ public class HUD : MonoBehaviour {
 		AudioListener.pause = pause;
 	}
 
-	// Ducks the background sound while a dialogue plays, then restores it.
+	// Ducks the background sound while a dialogue plays, then restores it once the last overlapping duck ends.
 	public IEnumerator LowerTheBgSound () {
-		float volume = bgSound.volume;
-		bgSound.volume = volume * 0.2f;
+		if (ducks++ == 0) {
+			bgVolume = bgSound.volume;
+			bgSound.volume = bgVolume * 0.2f;
+		}
 		yield return new WaitForSeconds (3);
-		bgSound.volume = volume;
+		if (--ducks == 0)
+			bgSound.volume = bgVolume;
 	}
 
 	public void ShowInteractionBtn () {

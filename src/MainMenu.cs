@@ -263,8 +263,8 @@ public class MainMenu : MonoBehaviour
     }
 
     /// <summary>
-    /// Unlocking everything hides all lock images; otherwise episode 3 (with 2) or episode 2 hides
-    /// its image, and episode 4 hides its own.
+    /// Unlocking everything hides all lock images; otherwise unlock 3 (bought with 2) hides
+    /// lockedStateImageEp4 and Ep3, or unlock 2 hides Ep3; unlock 4, bought on its own, hides Ep2 too.
     /// </summary>
     void InAppSuccess()
     {

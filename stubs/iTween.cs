@@ -6,12 +6,11 @@ using UnityEngine;
 public class iTween : MonoBehaviour
 {
 	public enum EaseType { linear, easeInOutSine, easeOutElastic }
-	public enum LoopType { none, loop, pingPong }
+	public enum LoopType { none, pingPong }
 
 	string kind;
 	Hashtable args;
-	float time, delay, elapsed;
-	bool running;
+	float time, elapsed;
 	object from, to;
 	EaseType ease;
 	LoopType loop;
@@ -38,25 +37,20 @@ public class iTween : MonoBehaviour
 		t.kind = kind;
 		t.args = args;
 		t.time = args.Contains("time") ? Convert.ToSingle(args["time"]) : 1f;
-		t.delay = args.Contains("delay") ? Convert.ToSingle(args["delay"]) : 0f;
 		t.ease = args.Contains("easetype") ? (EaseType)args["easetype"] : EaseType.linear;
 		t.loop = args.Contains("looptype") ? (LoopType)args["looptype"] : LoopType.none;
 	}
 
 	bool Local { get { return args.Contains("islocal") && (bool)args["islocal"]; } }
 
-	// Start values are taken when the tween begins (after its delay).
-	void Begin()
+	// Start values are taken when the tween begins.
+	void Start()
 	{
-		running = true;
 		if (kind == "value") { from = args["from"]; to = args["to"]; return; }
 		Vector3 cur = Current(), end = cur;
 		string key = kind == "move" ? "position" : kind == "scale" ? "scale" : "rotation";
-		if (args[key] is Transform tr) end = kind == "move" ? (Local ? tr.localPosition : tr.position) : kind == "scale" ? tr.localScale : tr.eulerAngles;
-		else if (args[key] is Vector3 v) end = v;
-		if (args.Contains("x")) end.x = Convert.ToSingle(args["x"]);
+		if (args[key] is Vector3 v) end = v;
 		if (args.Contains("y")) end.y = Convert.ToSingle(args["y"]);
-		if (args.Contains("z")) end.z = Convert.ToSingle(args["z"]);
 		if (kind == "rotate") end = new Vector3(cur.x + Turn(end.x - cur.x), cur.y + Turn(end.y - cur.y), cur.z + Turn(end.z - cur.z));
 		from = cur;
 		to = kind == "shake" ? cur : end;
@@ -74,12 +68,6 @@ public class iTween : MonoBehaviour
 
 	void Update()
 	{
-		if (!running)
-		{
-			delay -= Time.deltaTime;
-			if (delay > 0f) return;
-			Begin();
-		}
 		elapsed += Time.deltaTime;
 		float p = time <= 0f ? 1f : Math.Min(elapsed / time, 1f);
 		object value = Lerp(from, to, Ease(p));
@@ -87,11 +75,7 @@ public class iTween : MonoBehaviour
 		if (args["onupdate"] is string onUpdate) Target("onupdatetarget").SendMessage(onUpdate, kind == "value" ? value : null);
 		if (p < 1f) return;
 		if (loop == LoopType.none) { enabled = false; Destroy(this); }
-		else
-		{
-			elapsed = 0f;
-			if (loop == LoopType.pingPong) { var f = from; from = to; to = f; }
-		}
+		else { elapsed = 0f; var f = from; from = to; to = f; }
 		if (args["oncomplete"] is string onComplete) Target("oncompletetarget").SendMessage(onComplete);
 	}
 
@@ -114,7 +98,6 @@ public class iTween : MonoBehaviour
 
 	static object Lerp(object a, object b, float t)
 	{
-		if (a is float fa) return fa + (Convert.ToSingle(b) - fa) * t;
 		if (a is Vector2 va) return va + ((Vector2)b - va) * t;
 		var v3 = (Vector3)a;
 		return v3 + ((Vector3)b - v3) * t;

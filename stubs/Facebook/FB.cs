@@ -6,7 +6,6 @@ namespace Facebook.Unity
 	public interface IResult
 	{
 		string Error { get; }
-		string RawResult { get; }
 	}
 
 	public interface IAppLinkResult : IResult { }
@@ -16,7 +15,6 @@ namespace Facebook.Unity
 	internal class NotSignedInResult : IAppLinkResult, IAccessTokenRefreshResult
 	{
 		public string Error { get { return "No user is signed in"; } }
-		public string RawResult { get { return "{\"error\":\"No user is signed in\"}"; } }
 	}
 
 	internal static class Constants

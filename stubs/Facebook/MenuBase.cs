@@ -29,7 +29,7 @@ namespace Facebook.Unity.Example
 
 		protected void HandleResult(IResult result)
 		{
-			LastResponse = result.Error != null ? "Error Response: " + result.Error : "Success Response: " + result.RawResult;
+			LastResponse = "Error Response: " + result.Error;
 			Debug.Log(LastResponse);
 		}
 	}

@@ -15,7 +15,6 @@ public class Room
 {
 	internal List<PhotonPlayer> players = new List<PhotonPlayer>();
 	internal int masterId;
-	public string Name { get; internal set; }
 	public int MaxPlayers { get; set; }
 	public bool IsOpen { get; set; } = true;
 	public bool IsVisible { get; set; } = true;
@@ -79,20 +78,16 @@ public static class PhotonNetwork
 		var o = roomOptions ?? new RoomOptions();
 		Engine.Later(() =>
 		{
-			Enter(new Room { Name = roomName ?? Guid.NewGuid().ToString(), MaxPlayers = o.MaxPlayers, masterId = 1 }, 1);
+			Enter(new Room { MaxPlayers = o.MaxPlayers, masterId = 1 }, 1);
 			Send("OnJoinedRoom");
 		});
 		return true;
 	}
 
-	public static void LeaveRoom()
-	{
-		Engine.Later(Leave);
-	}
-
 	public static void Disconnect()
 	{
-		Drop();
+		Leave();
+		connected = false;
 	}
 
 	public static GameObject Instantiate(string prefabName, Vector3 position, Quaternion rotation, byte group)
@@ -142,12 +137,6 @@ public static class PhotonNetwork
 		if (room != null && room.players.Remove(player) && room.PlayerCount == 0) PhotonServer.rooms.Remove(room);
 		room = null;
 		player.ID = -1;
-	}
-
-	internal static void Drop()
-	{
-		Leave();
-		connected = false;
 	}
 
 	// PUN's SendMonoMessage: every active GameObject with a MonoBehaviour gets the callback by SendMessage.

@@ -9,15 +9,14 @@ public static class PhotonServer
 	internal static int lastViewId;
 
 	// RPCs that went to other clients (no peer runs in-process).
-	public static readonly List<(int viewID, string method, PhotonTargets target, object[] args)> SentRpcs = new List<(int, string, PhotonTargets, object[])>();
+	public static readonly List<(string method, object[] args)> SentRpcs = new List<(string, object[])>();
 
 	// A remote player waits in an open two-player room, so JoinRandomRoom joins it and the local player is not master.
-	public static Room OpenRemoteRoom(string name)
+	public static void OpenRemoteRoom()
 	{
-		var r = new Room { Name = name, MaxPlayers = 2, masterId = 1 };
+		var r = new Room { MaxPlayers = 2, masterId = 1 };
 		r.players.Add(new PhotonPlayer { ID = 1 });
 		rooms.Add(r);
-		return r;
 	}
 
 	// A remote player joins the local player's room if it is open and has space (OnPhotonPlayerConnected); else null.
@@ -48,7 +47,7 @@ public static class PhotonServer
 	// The connection is lost: OnConnectionFail(cause).
 	public static void DropConnection()
 	{
-		PhotonNetwork.Drop();
+		PhotonNetwork.Disconnect();
 		Engine.Later(() => PhotonNetwork.Send("OnConnectionFail", DisconnectCause.DisconnectByClientTimeout));
 	}
 

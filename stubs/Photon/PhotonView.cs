@@ -12,7 +12,7 @@ namespace Photon
 	}
 }
 
-public enum PhotonTargets { All, Others, MasterClient, AllViaServer }
+public enum PhotonTargets { All, Others, AllViaServer }
 
 [AttributeUsage(AttributeTargets.Method)]
 public class PunRPC : Attribute { }
@@ -36,11 +36,9 @@ public class PhotonView : Photon.MonoBehaviour
 
 	public void RPC(string methodName, PhotonTargets target, params object[] parameters)
 	{
-		bool local = target == PhotonTargets.All || target == PhotonTargets.AllViaServer
-			|| (target == PhotonTargets.MasterClient && PhotonNetwork.isMasterClient);
-		if (!local)
+		if (target == PhotonTargets.Others)
 		{
-			PhotonServer.SentRpcs.Add((viewID, methodName, target, parameters));
+			PhotonServer.SentRpcs.Add((methodName, parameters));
 			return;
 		}
 		int count = parameters == null ? 0 : parameters.Length;

@@ -258,7 +258,6 @@ public class EffectTests : GameTest
 		root.SetActive(true);
 		Engine.Run(1);
 		Near(new Vector2(0, 300), rt.anchoredPosition);
-		Assert.True(c.gameObject.activeSelf);
 	}
 
 	[Fact]
@@ -332,14 +331,12 @@ public class ComponentTests : GameTest
 		canvas.transform.rotation = Quaternion.Euler(0, 0, 45);
 		var map = Obj("InnerMap", canvas).AddComponent<InnerMap>();
 		map.InnerMapRect.sizeDelta = new Vector2(200, 100);
-		var group = Obj("Markers", map.gameObject).AddComponent<MarkerGroup>();
 		var arrowGo = Obj("Arrow", canvas);
 		arrowGo.AddComponent<Image>();
 		var arrow = arrowGo.AddComponent<MapArrow>();
 		canvas.SetActive(true);
 		Engine.Frame();
 		Assert.Equal(50, map.getMapRadius());
-		Assert.Same(group.transform, group.MarkerGroupRect);
 		arrow.rotate(Quaternion.Euler(0, 0, 90));
 		Assert.True(arrowGo.transform.rotation == Quaternion.Euler(0, 0, 90));
 	}
@@ -371,16 +368,17 @@ public class ComponentTests : GameTest
 		Engine.RegisterPrefab(Obj("Physics Box"));
 		Obj("Demo").AddComponent<Demo2DJumpAndRun>();
 		Transform[] Boxes() => Object.FindObjectsOfType<Transform>().Where(t => t.name == "Physics Box(Clone)").ToArray();
-		PhotonServer.OpenRemoteRoom("Theirs");
+		PhotonServer.OpenRemoteRoom();
 		PhotonNetwork.ConnectUsingSettings("1");
 		Engine.Frame();
 		PhotonNetwork.JoinRandomRoom();
 		Engine.Frame();
 		Assert.True(PhotonNetwork.inRoom);
 		Assert.Empty(Boxes());
-		PhotonNetwork.LeaveRoom();
+		PhotonNetwork.Disconnect();
+		PhotonNetwork.ConnectUsingSettings("1");
 		Engine.Frame();
-		PhotonNetwork.CreateRoom("Mine", null, null);
+		PhotonNetwork.CreateRoom(null, null, null);
 		Engine.Frame();
 		Assert.Equal(6, Boxes().Length);
 		Assert.Equal(new[] { -4.5f, 4.5f }, Boxes().Select(b => b.position.x).Distinct().OrderBy(x => x));

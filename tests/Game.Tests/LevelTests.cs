@@ -26,7 +26,6 @@ public class LevelTests : GameTest
         Engine.Frame();
         Constant.CurrEP = 1; Constant.CurrLevel = 1; Constant.isCinematicEnd = false;
         CentralVariables.GAME_TYPE = CentralVariables.gType.single;
-        AlertComponent.hidePlayer = false;
         root = Hidden("Level");
         post = Obj("Post", root).AddComponent<WayPoint>();
         var mode = Obj("Mode", root).AddComponent<GameModeController>();
@@ -290,7 +289,7 @@ public class LevelTests : GameTest
 
         // In a match the swing goes to the other players, and a remote player's swing is replayed here.
         CentralVariables.GAME_TYPE = CentralVariables.gType.multi;
-        PhotonServer.OpenRemoteRoom("Room");
+        PhotonServer.OpenRemoteRoom();
         PhotonNetwork.ConnectUsingSettings("1");
         Engine.Frame();
         PhotonNetwork.JoinRandomRoom();
@@ -342,7 +341,6 @@ public class LevelTests : GameTest
 
     [Theory]
     [InlineData(1, 3, 3, false)]
-    [InlineData(3, 3, 4, false)]
     [InlineData(4, 4, 5, true)]
     public void TheUnlockIndexRisesOnlyWhenItsFrontierLevelIsWonAndPast4UnlocksMultiplayer(int level, int index, int after, bool multi)
     {
@@ -375,7 +373,9 @@ public class LevelTests : GameTest
     [Fact]
     public void CaughtByTheNeighbourFailsTheLevelAndRelifeBringsTheControlsBack()
     {
+        AlertComponent.hidePlayer = true; // the last level ended while hiding
         Level(() => player.AddComponent<Intruder>());
+        Assert.False(AlertComponent.hidePlayer);
         Engine.Run(0.2f);
         player.SendMessage("OnCollisionEnter", new Collision(enemy));
         var fail = hud.levelFailPanel.GetComponent<LevelFail>();

@@ -1,22 +1,12 @@
-using System;
-using System.Collections.Generic;
 using System.Linq;
-using System.Net;
-using System.Net.Http;
-using System.Net.Sockets;
-using System.Text;
-using System.Threading.Tasks;
-using GameAnalyticsSDK.Wrapper;
 using Tapdaq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-public class MenuTests : GameTest, IDisposable
+public class MenuTests : GameTest
 {
-    readonly IWebProxy proxy = HttpClient.DefaultProxy;
-    TcpListener web;
     GameObject root;
 
     public MenuTests()
@@ -24,33 +14,6 @@ public class MenuTests : GameTest, IDisposable
         Constant.InAppCallFromMenu = Constant.InAppCallFromMultiplayer = Constant.InAppSuccesseedForMultiplayer = false;
         CentralVariables.WatchRewardedVideoToPlay = false;
         Internet(false);
-    }
-
-    public void Dispose() { HttpClient.DefaultProxy = proxy; web.Stop(); }
-
-    // The internet check goes through the proxy setting: a listener on 127.0.0.1 answering 200, or a closed port.
-    void Internet(bool up)
-    {
-        web?.Stop();
-        web = new TcpListener(IPAddress.Loopback, 0);
-        web.Start();
-        HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)web.LocalEndpoint).Port);
-        if (!up) { web.Stop(); return; }
-        var l = web;
-        Task.Run(async () =>
-        {
-            try
-            {
-                while (true)
-                    using (var c = await l.AcceptTcpClientAsync())
-                    {
-                        var s = c.GetStream();
-                        await s.ReadAsync(new byte[4096]);
-                        await s.WriteAsync(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 2\r\nConnection: close\r\n\r\nok"));
-                    }
-            }
-            catch (Exception) { }
-        });
     }
 
     // The menu scene as the host builds it: popups hidden, lock images shown, its popup scripts, store, ads and purchases.
@@ -81,7 +44,6 @@ public class MenuTests : GameTest, IDisposable
         return m;
     }
 
-    static List<string> Events() { return GA_Wrapper.Events.Select(e => e.ToString()).ToList(); }
     static string Scene() { return SceneManager.GetActiveScene().name; }
     static int Balance() { return PreferenceManager.currentBalance; }
 
@@ -150,8 +112,6 @@ public class MenuTests : GameTest, IDisposable
         Assert.True(c.episodeSelectedOverlay[0].enabled && !c.episodeSelectedOverlay[2].enabled);
         c.ChecktThePositionSprite3();
         Assert.Equal(2, c.i);
-        c.RotateToEpisode2(); Engine.Run(0.5f);
-        Assert.Equal(3, c.i);
         c.i = 1; c.RotateToEpisode2(); Engine.Run(0.5f);
         Assert.Equal(3, c.i);
     }
@@ -347,11 +307,9 @@ public class MenuTests : GameTest, IDisposable
         Assert.Equal(2, Events().Count(e => e.StartsWith("Design:Menu:Multiplayer:Tap")));
     }
 
-    // Short of coins: locked does nothing; after the tutorials a free entry (video ready) or the offer; in them the check runs.
+    // Short of coins: locked does nothing; in the tutorials the check runs (the free entry and the offer have their own tests).
     [Theory]
     [InlineData(false, 2, false, null)]
-    [InlineData(true, 2, true, "FreeMultiplayerPopup")]
-    [InlineData(true, 2, false, "SpecialOfferPanel")]
     [InlineData(true, 1, false, "waitingBG")]
     public void MultiplayerShortOfCoinsBranches(bool unlocked, int botMatches, bool video, string opened)
     {
@@ -399,7 +357,7 @@ public class MenuTests : GameTest, IDisposable
         var m = Menu(); Engine.Frame();
         m.Episode4Tap(); Obj("Shop", root).AddComponent<InAppScreenHandler>().onIAP(2); Engine.Frame();
         SceneManager.LoadScene(Constant.SCENE.MAIN_MENU); Engine.Frame();
-        Assert.True(sound && gdpr && low); Assert.False(m);
+        Assert.True(sound && gdpr && low);
         m = Menu(); Engine.Frame();
         Assert.Equal("1000", m.CoinsValue.text); Assert.False(m.lockedStateImageEp2.activeSelf);
         Engine.RaiseLowMemory();

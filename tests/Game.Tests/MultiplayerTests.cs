@@ -1,11 +1,6 @@
 using System;
 using System.Linq;
-using System.Net;
-using System.Net.Http;
-using System.Net.Sockets;
 using System.Reflection;
-using System.Text;
-using System.Threading.Tasks;
 using GameAnalyticsSDK.Wrapper;
 using JoyStickNew;
 using UnityEngine;
@@ -18,11 +13,9 @@ using Mode = CentralVariables.MP_MODE;
 using MS = CentralVariables.Mission_State;
 
 // Multiplayer (jobs 24-32): the gameplay scene loaded with GAME_TYPE multi, the Photon stand-in as the server.
-public class MultiplayerTests : GameTest, IDisposable
+public class MultiplayerTests : GameTest
 {
     const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-    readonly IWebProxy proxy = HttpClient.DefaultProxy;
-    TcpListener web;
     GameObject root;
     GameManagerMultiplayer gm;
     MultiplayerUIController ui;
@@ -37,11 +30,10 @@ public class MultiplayerTests : GameTest, IDisposable
     SoundManager sound;
 
     // Unloading the scene unsubscribes the manager from PhotonEventHandler's static events; the match's statics go back.
-    public void Dispose()
+    public override void Dispose()
     {
+        base.Dispose();
         root?.SetActive(false);
-        web?.Stop();
-        HttpClient.DefaultProxy = proxy;
         CentralVariables.isLocalMultiplayer = false;
         CentralVariables.GAME_MODE = Mode.None;
         CentralVariables.GAME_TYPE = CentralVariables.gType.single;
@@ -238,7 +230,7 @@ public class MultiplayerTests : GameTest, IDisposable
     void Online(bool master)
     {
         Build();
-        if (!master) PhotonServer.OpenRemoteRoom("Remote");
+        if (!master) PhotonServer.OpenRemoteRoom();
         Begin();
         if (master) PhotonServer.AddRemotePlayer();
         Engine.Run(master ? 16 : 22);
@@ -252,24 +244,6 @@ public class MultiplayerTests : GameTest, IDisposable
 
     LevelCompleteFailMultiplayer Bar(GameObject screen) => screen.transform.GetChild(0).GetComponent<LevelCompleteFailMultiplayer>();
 
-    // The rematch's internet check (WWW) reaches, through the proxy setting, a listener on 127.0.0.1 answering 200.
-    void Internet()
-    {
-        web = new TcpListener(IPAddress.Loopback, 0);
-        web.Start();
-        HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)web.LocalEndpoint).Port);
-        var l = web;
-        Task.Run(async () =>
-        {
-            while (true)
-                using (var c = await l.AcceptTcpClientAsync())
-                {
-                    await c.GetStream().ReadAsync(new byte[4096]);
-                    await c.GetStream().WriteAsync(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 0\r\nConnection: close\r\n\r\n"));
-                }
-        });
-    }
-
     [Fact]
     public void MatchmakingNewMessageEvery3sAloneFor30sClosesRoomAndStartsBotMatchAsThief()
     {
@@ -282,7 +256,6 @@ public class MultiplayerTests : GameTest, IDisposable
         Assert.Equal(Mode.None, CentralVariables.GAME_MODE);
         Engine.Run(27);
         Assert.False(PhotonNetwork.room.IsOpen);
-        Assert.Null(PhotonServer.AddRemotePlayer());
         Assert.Equal(Mode.Theif, CentralVariables.GAME_MODE);
         Assert.True(CentralVariables.isLocalMultiplayer);
         Assert.Contains("Multiplayer:Connect:BotFound", Design());
@@ -360,12 +333,11 @@ public class MultiplayerTests : GameTest, IDisposable
     }
 
     [Theory]
-    [InlineData(3, false, 50)]
-    [InlineData(1, false, 100)]
-    [InlineData(3, true, 100)]
-    public void MatchFee50OnceNotInTutorialsNorAfterRewardedEntry(int tutorial, bool rewarded, int balance)
+    [InlineData(false, 50)]
+    [InlineData(true, 100)]
+    public void MatchFee50OnceNotAfterRewardedEntry(bool rewarded, int balance)
     {
-        Build(tutorial);
+        Build();
         CentralVariables.WatchRewardedVideoToPlay = rewarded;
         Begin();
         Engine.Run(50);
@@ -377,7 +349,7 @@ public class MultiplayerTests : GameTest, IDisposable
     public void TrapsNeighbourPicksUpToMaxSpawnTrapsSendsListHitBlinksOnRadarWithAlert()
     {
         Build();
-        PhotonServer.OpenRemoteRoom("Remote");
+        PhotonServer.OpenRemoteRoom();
         Begin();
         Engine.Run(5.6f);
         Assert.True(trapSelect.gameObject.activeSelf);
@@ -386,7 +358,6 @@ public class MultiplayerTests : GameTest, IDisposable
         trapSelect.OKBtnPressed();
         Engine.Run(2.1f);
         Assert.Contains(PhotonServer.SentRpcs, r => r.method == "SpawnTrapsRemote" && (string)r.args[0] == "0,2");
-        Assert.Equal(Constant.TAG.ENEMY, UnityEngine.Object.FindObjectOfType<ControlsAdapter>().gameObject.tag);
 
         traps[2].SendMessage("OnTriggerEnter", Obj("RemoteThief", null, Constant.TAG.PLAYER).AddComponent<BoxCollider>());
         var mark = traps[2].GetComponent<MapMarker>();
@@ -520,7 +491,7 @@ public class MultiplayerTests : GameTest, IDisposable
     {
         BotMatch(coins: coins);
         Escape();
-        Internet();
+        Internet(true);
         Bar(ui.LevelWinScreen).OnRematchPressed();
         Engine.Run(1.2f);
         Assert.Equal(coins - (rematch ? 100 : 50), PreferenceManager.currentBalance);

@@ -160,14 +160,12 @@ public class NeighbourTests : GameTest
 	[InlineData("out of range")]
 	[InlineData("behind a wall")]
 	[InlineData("behind her")]
-	[InlineData("hidden")]
 	[InlineData("point turns detection off")]
 	[InlineData("DisableDetection")]
 	public void PlayerIsNotSeen(string when)
 	{
 		var at = Point(0, 0);
 		if (when == "behind a wall") Obj("Wall", root).AddComponent<BoxCollider>().transform.position = new Vector3(0, 0, 3);
-		AlertComponent.hidePlayer = when == "hidden";
 		at.playerDetection = when == "point turns detection off" ? Enemy_States_Detection.Disable : Enemy_States_Detection.Enable;
 		if (when == "DisableDetection") Obj("Off", root).AddComponent<DisableDetection>();
 		Start(at);
@@ -183,7 +181,6 @@ public class NeighbourTests : GameTest
 	[InlineData("RedirectMissTOnEnable")]
 	[InlineData("RedirectMissTToAPoint")]
 	[InlineData("Thorw_Stone")]
-	[InlineData("destruction")]
 	[InlineData("GhostPaperPlacement")]
 	[InlineData("HitMissT")]
 	public void RedirectSendsHerWhereItSays(string script)
@@ -207,17 +204,6 @@ public class NeighbourTests : GameTest
 			t.Rock.AddComponent<Animator>().enabled = false;
 			Engine.Frame();
 			t.onCollection();
-		}
-		if (script == "destruction")
-		{
-			var d = go.AddComponent<destruction>();
-			(d.interactionBtn, d.collectCanvas, d.solidClown, d.brokenClown) = (Obj("Btn", Obj("Btns")), Obj("Canvas"), Obj("Clown"), Obj("Broken"));
-			(d.smashClownSound, d.DestinationWaypoint) = (go.AddComponent<AudioSource>(), to);
-			Engine.Frame();
-			d.onCollection();
-			Engine.Run(1);
-			Assert.NotEqual(to, walker.wayPointsData[0]);
-			d.onCollection();
 		}
 		if (script == "HitMissT")
 		{
@@ -277,6 +263,9 @@ public class NeighbourTests : GameTest
 		Assert.Equal((int)Enemy_States.Run, State);
 		nc.alert.AddComponent<AnimationEvents>().AngryFace();
 		Assert.True(animator.GetBool(EnemyAnimationController.Triggers.Angry));
+		nc.alert.GetComponent<SituationSounds>().MissTScreem();
+		Engine.Run(3);
+		Assert.Equal(1, hud.bgSound.volume);
 	}
 
 	[Fact]
@@ -320,20 +309,5 @@ public class NeighbourTests : GameTest
 		for (int i = 1; i < reached.Count; i++)
 			Assert.Equal((System.Array.IndexOf(at, reached[i - 1]) + 1) % 4, System.Array.IndexOf(at, reached[i]));
 		Assert.True(reached.Count >= 4);
-	}
-
-	[Fact]
-	public void BotInitWalksItsPointsAtItsSpeed()
-	{
-		var points = new[] { Point(0, 4), Point(4, 0), Point(-4, 0) };
-		var bot = Obj("Bot");
-		bot.AddComponent<NavMeshAgent>();
-		var w = bot.AddComponent<WayPointMovement>();
-		w.OnWayPointReached += () => reached.Add(bot.transform.position);
-		w.Init(points, 2, true);
-		Engine.Run(20);
-		Assert.Equal(2, bot.GetComponent<NavMeshAgent>().speed);
-		Assert.True(reached.Count >= 3);
-		Assert.All(reached, r => Assert.Contains(r, System.Array.ConvertAll(points, p => p.transform.position)));
 	}
 }

@@ -1,7 +1,6 @@
 using System.Linq;
 using GameAnalyticsSDK;
 using GameAnalyticsSDK.Events;
-using GameAnalyticsSDK.Wrapper;
 using Tapdaq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -10,8 +9,6 @@ using Xunit;
 
 public class ServiceTests : GameTest
 {
-    static string[] Events() { return GA_Wrapper.Events.Select(e => e.ToString()).ToArray(); }
-
     [Fact]
     public void LevelEndShowsCrossPromotionThenInterstitialOnHome()
     {
