@@ -7,6 +7,8 @@ public static class PhotonServer
 {
 	internal static List<Room> rooms = new List<Room>();
 	internal static int lastViewId;
+	// While set, connecting fails: OnFailedToConnectToPhoton(cause).
+	public static bool Unreachable;
 
 	// RPCs that went to other clients (no peer runs in-process).
 	public static readonly List<(string method, object[] args)> SentRpcs = new List<(string, object[])>();
@@ -40,9 +42,6 @@ public static class PhotonServer
 		foreach (var v in Object.FindObjectsOfType<PhotonView>().Where(v => v.ownerId == p.ID)) Object.Destroy(v.gameObject);
 		Engine.Later(() => PhotonNetwork.Send("OnPhotonPlayerDisconnected", p));
 	}
-
-	// While set, connecting fails: OnFailedToConnectToPhoton(cause).
-	public static bool Unreachable;
 
 	// The connection is lost: OnConnectionFail(cause).
 	public static void DropConnection()

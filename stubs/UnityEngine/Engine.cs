@@ -19,7 +19,6 @@ namespace UnityEngine
 		internal static List<Action> later = new List<Action>();
 		internal static Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
 		internal static string pendingScene;
-		internal static List<AsyncOperation> pendingOps = new List<AsyncOperation>();
 		internal static double time;
 		internal static HashSet<KeyCode> keysNext = new HashSet<KeyCode>(), keysNow = new HashSet<KeyCode>();
 		internal static HashSet<int> downNext = new HashSet<int>(), downNow = new HashSet<int>(), upNext = new HashSet<int>(), upNow = new HashSet<int>();
@@ -32,9 +31,9 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			// The old scene is torn down as Unity unloads one (OnDisable, OnDestroy), so static events lose its subscribers.
-			foreach (var b in objects.SelectMany(g => g.components).OfType<Behaviour>().ToArray()) try { DestroyComponent(b); } catch (Exception) { }
+			foreach (var b in objects.SelectMany(g => g.components).OfType<Behaviour>().ToArray()) DestroyComponent(b);
 			foreach (var g in objects) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
-			objects.Clear(); toDestroy.Clear(); invokes.Clear(); coroutines.Clear(); later.Clear(); prefabs.Clear(); pendingOps.Clear();
+			objects.Clear(); toDestroy.Clear(); invokes.Clear(); coroutines.Clear(); later.Clear(); prefabs.Clear();
 			pendingScene = null; SceneManager.Reset();
 			time = 0; Time.timeScale = 1; Time.deltaTime = 0; Time.frameCount = 0;
 			keysNext.Clear(); keysNow.Clear(); downNext.Clear(); downNow.Clear(); upNext.Clear(); upNow.Clear();
@@ -112,8 +111,6 @@ namespace UnityEngine
 			var name = pendingScene; pendingScene = null;
 			foreach (var g in objects.Where(g => g.transform.parent == null && !g.keepOnLoad).ToArray()) DestroyNow(g);
 			SceneManager.active = new Scene { name = name };
-			foreach (var op in pendingOps) op.isDone = true;
-			pendingOps.Clear();
 			SceneManager.RaiseLoaded();
 		}
 
@@ -180,9 +177,7 @@ namespace UnityEngine
 				if (required) throw new MissingMethodException(target.GetType().Name, name);
 				return null;
 			}
-			var r = m.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null);
-			if (r is IEnumerator e && !required && target is MonoBehaviour mb) StartCoroutine(mb, e, null);
-			return r;
+			return m.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null);
 		}
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
@@ -206,18 +201,12 @@ namespace UnityEngine
 
 		static void Step(Coroutine c)
 		{
-			while (!c.done)
-			{
-				bool more = false;
-				try { more = c.routine.MoveNext(); }
-				finally { if (!more) { c.done = true; coroutines.Remove(c); } }
-				if (!more) return;
-				var y = c.routine.Current;
-				if (y is IEnumerator e) y = StartCoroutine(c.owner, e, null);
-				c.wait = y; c.frame = Time.frameCount;
-				if (y is WaitForSeconds w) c.until = time + w.seconds;
-				if (!(y is Coroutine n && n.done)) return;
-			}
+			bool more = false;
+			try { more = c.routine.MoveNext(); }
+			finally { if (!more) { c.done = true; coroutines.Remove(c); } }
+			if (!more) return;
+			c.wait = c.routine.Current; c.frame = Time.frameCount;
+			if (c.wait is WaitForSeconds w) c.until = time + w.seconds;
 		}
 
 		static void StepCoroutines(bool endOfFrame)
@@ -230,9 +219,7 @@ namespace UnityEngine
 				switch (c.wait)
 				{
 					case WaitForEndOfFrame _: ready = endOfFrame; break;
-					case Coroutine n: ready = n.done; break;
 					case WWW www: ready = www.Wait(); break;
-					case AsyncOperation op: ready = op.isDone; break;
 					case WaitForSeconds _: ready = !endOfFrame && c.frame < Time.frameCount && c.until <= time + 1e-5; break;
 					default: ready = !endOfFrame && c.frame < Time.frameCount; break;
 				}
@@ -240,9 +227,9 @@ namespace UnityEngine
 			}
 		}
 
-		internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
+		// A copy under parent wakes only if the parent is active, as in Unity.
+		internal static GameObject Clone(GameObject src, Vector3? position, Quaternion? rotation, Transform parent = null)
 		{
-			var src = original as GameObject ?? ((Component)original).go;
 			var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			var pairs = new List<(Component, Component)>();
 			var copy = CopyTree(src, map, pairs);
@@ -251,9 +238,10 @@ namespace UnityEngine
 			copy.transform.localPosition = position ?? src.transform.position;
 			copy.transform.localRotation = rotation ?? src.transform.rotation;
 			copy.transform.localScale = src.transform.lossyScale;
+			if (parent != null) { copy.transform.parentField = parent; parent.children.Add(copy.transform); }
 			Place(copy);
 			SyncTree(copy);
-			return (Object)map[original];
+			return copy;
 		}
 
 		static void Place(GameObject g)
@@ -316,12 +304,7 @@ namespace UnityEngine
 				foreach (var x in (IList)v) nl.Add(CopyValue(x, map));
 				return nl;
 			}
-			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(Dictionary<,>)) return Activator.CreateInstance(t, v);
-			if (v is Object || !t.IsDefined(typeof(SerializableAttribute), false) || t.Assembly == typeof(object).Assembly) return v;
-			var n = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
-			map[v] = n;
-			CopyFields(v, n, map);
-			return n;
+			return v;
 		}
 	}
 }

@@ -12,11 +12,7 @@ namespace UnityEngine
 		internal bool activeField = true, inScene, keepOnLoad;
 		Transform _transform;
 
-		public GameObject() : this("New Game Object") { }
-		public GameObject(string name, params Type[] components) : this(name, true)
-		{
-			foreach (var t in components) AddComponent(t);
-		}
+		public GameObject(string name) : this(name, true) { }
 		internal GameObject(string name, bool inScene)
 		{
 			this.name = name;

@@ -75,8 +75,7 @@ namespace UnityEngine
 		{
 			get
 			{
-				var all = Object.FindObjectsOfType<Camera>().Where(c => c.enabled).ToArray();
-				return all.FirstOrDefault(c => c.gameObject.CompareTag("MainCamera")) ?? all.FirstOrDefault();
+				return Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.gameObject.CompareTag("MainCamera"));
 			}
 		}
 		public float fieldOfView { get; set; } = 60;

@@ -63,23 +63,12 @@ namespace UnityEngine
 		public static void DeleteAll() { prefs.Clear(); }
 	}
 
-	public class AsyncOperation
-	{
-		public bool isDone { get; internal set; }
-	}
+	public class AsyncOperation { }
 
 	public static class Resources
 	{
-		public static T Load<T>(string path) where T : Object
-		{
-			var go = Load(path) as GameObject;
-			return go == null ? null : go as T ?? go.GetComponent<T>();
-		}
-		public static Object Load(string path)
-		{
-			return Engine.prefabs.TryGetValue(path.Split('/').Last(), out var go) ? go : null;
-		}
-		public static AsyncOperation UnloadUnusedAssets() { Debug.Log("Resources.UnloadUnusedAssets"); return new AsyncOperation { isDone = true }; }
+		public static T Load<T>(string path) where T : Object { return Engine.prefabs.TryGetValue(path, out var go) ? go as T : null; }
+		public static AsyncOperation UnloadUnusedAssets() { Debug.Log("Resources.UnloadUnusedAssets"); return new AsyncOperation(); }
 	}
 
 	public class WWW
@@ -94,7 +83,7 @@ namespace UnityEngine
 			{
 				try
 				{
-					using (var client = new HttpClient(new HttpClientHandler { Proxy = HttpClient.DefaultProxy }) { Timeout = TimeSpan.FromSeconds(5) })
+					using (var client = new HttpClient { Timeout = TimeSpan.FromSeconds(5) })
 					using (var r = await client.GetAsync(url))
 						if (!r.IsSuccessStatusCode) error = (int)r.StatusCode + " " + r.ReasonPhrase;
 				}

@@ -25,17 +25,9 @@ namespace UnityEngine
 			if (go != null) go.keepOnLoad = true;
 		}
 
-		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original, null, null); }
-		public static T Instantiate<T>(T original, Transform parent) where T : Object
-		{
-			var copy = Instantiate(original);
-			(copy as GameObject ?? (copy as Component).gameObject).transform.SetParent(parent, false);
-			return copy;
-		}
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-		{
-			return (T)Engine.Clone(original, position, rotation);
-		}
+		public static GameObject Instantiate(GameObject original) { return Engine.Clone(original, null, null); }
+		public static GameObject Instantiate(GameObject original, Transform parent) { return Engine.Clone(original, null, null, parent); }
+		public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation) { return Engine.Clone(original, position, rotation); }
 
 		public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
 		public static T[] FindObjectsOfType<T>() where T : Object
@@ -92,7 +84,6 @@ namespace UnityEngine
 		{
 			Engine.invokes.Add(new Engine.Invocation { target = this, method = methodName, due = Engine.time + time });
 		}
-		public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.target == this); }
 		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.target == this && i.method == methodName); }
 	}
 
@@ -124,6 +115,5 @@ namespace UnityEngine
 	{
 		internal Type[] types;
 		public RequireComponent(Type requiredComponent) { types = new[] { requiredComponent }; }
-		public RequireComponent(Type requiredComponent, Type requiredComponent2) { types = new[] { requiredComponent, requiredComponent2 }; }
 	}
 }

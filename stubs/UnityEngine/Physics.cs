@@ -17,13 +17,9 @@ namespace UnityEngine
 
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
 		{
-			return Raycast(origin, direction, out hitInfo, float.PositiveInfinity);
-		}
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
-		{
 			hitInfo = default(RaycastHit);
 			var d = direction.normalized;
-			float best = maxDistance;
+			float best = float.PositiveInfinity;
 			foreach (var c in Object.FindObjectsOfType<Collider>().Where(c => c.enabled))
 			{
 				c.Box(out var min, out var max);
@@ -59,12 +55,11 @@ namespace UnityEngine
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 center { get; set; }
 		public Vector3 size { get; set; } = Vector3.one;
 		internal override void Box(out Vector3 min, out Vector3 max)
 		{
 			var s = transform.lossyScale;
-			var c = transform.position + Vector3.Scale(center, s);
+			var c = transform.position;
 			var h = Vector3.Scale(size, s) * 0.5f;
 			h = new Vector3(Math.Abs(h.x), Math.Abs(h.y), Math.Abs(h.z));
 			min = c - h; max = c + h;

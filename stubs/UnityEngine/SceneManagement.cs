@@ -22,9 +22,7 @@ namespace UnityEngine.SceneManagement
 		public static AsyncOperation LoadSceneAsync(string sceneName)
 		{
 			LoadScene(sceneName);
-			var op = new AsyncOperation();
-			Engine.pendingOps.Add(op);
-			return op;
+			return new AsyncOperation();
 		}
 	}
 }
