@@ -119,7 +119,7 @@ public class Apply_Interactable : Interactable
                 w.wayPointsData[i] = TargetPoint;
             }
             neighbor.GetComponent<UnityEngine.AI.NavMeshAgent>().SetDestination(TargetPoint.transform.position);
-            neighbor.GetComponent<WayPointMovement>().Obj.transform.rotation = new Quaternion(0, 0, 0, 0);
+            neighbor.GetComponent<WayPointMovement>().Obj.transform.rotation = Quaternion.identity;
             neighbor.GetComponent<EnemyAnimationController>().ChnageAnimationState(Enemy_States.Walk);
         }
     }

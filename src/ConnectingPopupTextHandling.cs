@@ -100,21 +100,23 @@ public class ConnectingPopupTextHandling : MonoBehaviour
         // The 50-coin fee is skipped for rewarded-video entries and while the tutorial value is 0
         // or 1.
         if (!CentralVariables.WatchRewardedVideoToPlay && PreferenceManager.getIsTutorialLevelsWithBot() > 1)
-        { PreferenceManager.SetCurrentBalance(PreferenceManager.currentBalance - 50); }
+        {
+            PreferenceManager.SetCurrentBalance(PreferenceManager.currentBalance - 50);
+            Constant.LogResourceEvent(GameAnalyticsSDK.GAResourceFlowType.Sink, "Coins", 50f, @"MultiplayerFees", "MultiplayerFees");
+            if (PreferenceManager.getFreeCoinsReceived())
+            {
+                Constant.LogDesignEvent("Menu:Multiplayer:FeeFromFreeCoins");
+                // Free coins count only toward the first fee they paid.
+                PreferenceManager.setFreeCoinsReceived(0);
+            }
+            else
+            {
+                Constant.LogDesignEvent("Menu:Multiplayer:FeeDeducted");
+            }
+        }
 
         // Cleared so that one rewarded video covers a single match only.
         CentralVariables.WatchRewardedVideoToPlay = false;
-        Constant.LogResourceEvent(GameAnalyticsSDK.GAResourceFlowType.Sink, "Coins", 50f, @"MultiplayerFees", "MultiplayerFees");
-        if (PreferenceManager.getFreeCoinsReceived())
-        {
-            Constant.LogDesignEvent("Menu:Multiplayer:FeeFromFreeCoins");
-            // Free coins count only toward the first fee they paid.
-            PreferenceManager.setFreeCoinsReceived(0);
-        }
-        else
-        {
-            Constant.LogDesignEvent("Menu:Multiplayer:FeeDeducted");
-        }
 
         StartCoroutine(TimerForPopUp());
     }

@@ -209,6 +209,9 @@ public class GameManager : MonoBehaviour {
         GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerController>().hideTutorialValue = 0;
         neighbor.GetComponent<AlertComponent>().StartLookingForTarget();
         Debug.Log("Alert Component Value is " + AlertComponent.hidePlayer);
+        bobbing.speed = 1;
+        hideMode.SetActive(false);
+        bgSound.volume = 0.05f;
     }
  #region GAME MANAGERS METHODES
 

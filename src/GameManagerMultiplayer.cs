@@ -288,8 +288,10 @@ public class GameManagerMultiplayer : Photon.MonoBehaviour {
 			} else {
 				Constant.LogDesignEvent ("Multiplayer:BotMatchEnd:" + pWinner + ":" + missionState);
 			}
-			mControlsAdapter.player.Movement (0f, 0f);
-			mControlsAdapter.SprintEnd ();
+			if (mControlsAdapter != null) {
+				mControlsAdapter.player.Movement (0f, 0f);
+				mControlsAdapter.SprintEnd ();
+			}
 			DisableControls ();
 			mUIControllerMultiplayer.LevelWinLose (pWinner, missionState);
 			// A Left result is not sent because the opponent is gone. Bot matches have no remote

@@ -46,7 +46,10 @@ public class GetCoinsPopup : MonoBehaviour {
             Constant.LogDesignEvent("Menu:Multiplayer:NotEnoughCoins:VideoNotAvailable");
             VideoNotAvailablePopUp.SetActive(true);
         }
-        watchRewardedVideo();
+        else
+        {
+            watchRewardedVideo();
+        }
        
     }
 

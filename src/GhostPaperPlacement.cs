@@ -35,7 +35,7 @@ public class GhostPaperPlacement : Interactable {
         if(other.gameObject.tag == Constant.TAG.PLAYER_CAM)
         {
             camObj = other.gameObject;
-            if (PreferenceManager.getKeyTutorialValue() == 0)
+            if (PreferenceManager.getKeyTutorialValue() == 0 && ((gameManager.hasKey(DependencyObjectId) && !paperPlaced) || DependencyObjectId == -1))
             {
                 GameObject.FindGameObjectWithTag(Constant.TAG.PLAYER).GetComponent<JoyStickNew.Controller3DExample>().movementSpeed = 0;
                 iTween.RotateTo(other.gameObject, iTween.Hash("rotation", Quaternion.LookRotation(this.gameObject.transform.position - other.gameObject.transform.position).eulerAngles, "time", 1.0f));

@@ -27,6 +27,7 @@ public class HeartBeatEffect : MonoBehaviour
                 if (distance > 15)
                 {
                     fastHeartBeat.volume = 0.1f;
+                    dangerSound.SetActive(false);
                 }
                 else
                 {
@@ -48,6 +49,7 @@ public class HeartBeatEffect : MonoBehaviour
             {
                 fastHeartBeat.pitch = 1;
                 fastHeartBeat.volume = 0.05f;
+                dangerSound.SetActive(false);
             }
             yield return new WaitForSeconds(.5f);
         }

@@ -55,8 +55,8 @@ public class LevelCompleteFailMultiplayer : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// A failed check is retried once. The error is shown after the retry whatever its result, and
-	/// the replay is never started from the retry.
+	/// A failed check is retried once: the replay starts when either check succeeds, else the error
+	/// is shown.
 	/// </summary>
 	public void InternetConnectionDoubleCheck() {
 		StartCoroutine (checkInternetConnection ((isConnected) => {
@@ -64,6 +64,10 @@ public class LevelCompleteFailMultiplayer : MonoBehaviour {
 			if (!isInternetAvailable) {
 				StartCoroutine (checkInternetConnection ((isConnectedd) => {
 					isInternetAvailable = isConnectedd;
+					if (isInternetAvailable) {
+						FindObjectOfType<GameManagerMultiplayer>().ReplayClicked();
+						return;
+					}
 					errorMessage = "Internet Not Available";
 					ErrorPanel.SetActive (true);
 				}));

@@ -65,9 +65,8 @@ public class LevelFail : MonoBehaviour
 
         waitBG.SetActive(true);
         FindObjectOfType<TapdaqHandler>().CloseMenuAd();
-        // The scene to reload is chosen by the active scene's name. Both the Episode4 and
-        // scientist scenes reload Episode4 through Blocky. If no name matches, no load is
-        // scheduled.
+        // The scene to reload is chosen by the active scene's name. If no name matches, no load
+        // is scheduled.
         if(SceneManager.GetActiveScene().name == Constant.SCENE.GAME_PLAYEpisode4)
         {
             // A 2-second delay before loading lets the interstitial and wait screen appear.
@@ -75,7 +74,7 @@ public class LevelFail : MonoBehaviour
         }
         else if (SceneManager.GetActiveScene().name == Constant.SCENE.GAME_PLAY_SCIENTIST)
         {
-            Invoke("Blocky", 2);
+            Invoke("LoadScientistGamePlay", 2);
         }
         else if (SceneManager.GetActiveScene().name == Constant.SCENE.GamePlayEpisode3)
         {

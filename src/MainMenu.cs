@@ -545,6 +545,7 @@ public class MainMenu : MonoBehaviour
                 // which undoes the countdown that CoinsDeducted may have drawn.
                 StartCoroutine(checkInternetConnection((isConnectedd) => {
                     isInternetAvailable = isConnectedd;
+                    Constant.InAppSuccesseedForMultiplayer = false;
                     errorMessage = "Internet Not Available";
                     waitingBG.SetActive(false);
                     MultiplayerAlreadyPressed = false;
@@ -557,7 +558,7 @@ public class MainMenu : MonoBehaviour
             {
 
                 CentralVariables.GAME_TYPE = CentralVariables.gType.multi;
-                // The special-offer flag is cleared here, on the connected path only. This keeps a
+                // The special-offer flag is cleared here and on the failure path. This keeps a
                 // later updateCoinsValue call from logging the purchase and starting the check a
                 // second time.
                 if (Constant.InAppSuccesseedForMultiplayer)

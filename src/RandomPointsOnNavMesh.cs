@@ -17,9 +17,11 @@ public class RandomPointsOnNavMesh : MonoBehaviour
         // allows up to 10 units off.
         Vector3 randomPoint = center + Random.insideUnitSphere * range;
         NavMeshHit hit;
-        // SamplePosition only looks within 1 unit of the candidate for the nearest navmesh point.
+        // SamplePosition only looks within 1 unit of the candidate for the nearest navmesh point;
+        // a miss draws a new candidate.
         while (!NavMesh.SamplePosition(randomPoint, out hit, 1.0f, NavMesh.AllAreas))
         {
+            randomPoint = center + Random.insideUnitSphere * range;
             yield return new WaitForSeconds(0.01f);
         }
         finalPoint = hit.position;

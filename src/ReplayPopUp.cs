@@ -22,6 +22,6 @@ public class ReplayPopUp : MonoBehaviour
 
     public void CancelPressed()
     {
-        CommonMethods.Call_RPC(GetComponent<PhotonView>().photonView, "ReplayConfirmationPopup", PhotonTargets.Others);
+        CommonMethods.Call_RPC(GetComponent<PhotonView>().photonView, "IsRematch", PhotonTargets.Others, false);
     }
 }

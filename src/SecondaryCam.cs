@@ -24,12 +24,12 @@ public class SecondaryCam : MonoBehaviour
         if (isExpanded)
         {
             isExpanded = false;
-            Cam.rect = new Rect(0f, 0.5f, 0.5f, 0.5f);
+            Cam.rect = new Rect(0f, 0.5f, 0.3f, 0.3f);
         }
         else
         {
             isExpanded = true;
-            Cam.rect = new Rect(0f, 0.5f, 0.3f, 0.3f);
+            Cam.rect = new Rect(0f, 0.5f, 0.5f, 0.5f);
         }
     }
     /// <summary>

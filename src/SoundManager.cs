@@ -90,13 +90,13 @@ public class SoundManager : MonoBehaviour
 
     public void PlayTrapAlert()
     {
-        // Cancelling the pending stop gives a retrigger a full 5 seconds from now rather than the
-        // rest of the old timer.
+        // Cancelling the pending stop gives a retrigger a full TrapAlertTime from now rather than
+        // the rest of the old timer.
         CancelInvoke("StopTrapAlert");
         TrapAlertSource.Play();
         // Invoke finds the method by its name string, so renaming StopTrapAlert needs this string
         // changed too.
-        Invoke("StopTrapAlert", 5f);
+        Invoke("StopTrapAlert", TrapAlertTime);
 
     }
     public void StopTrapAlert()

@@ -45,7 +45,8 @@ public class TrapSelect : MonoBehaviour {
                 Hand.SetActive(false);
             }
             yield return new WaitForSeconds(1);
-            mTimer--;
+            // OK may have set the timer to 0 during the wait.
+            if (mTimer > 0) mTimer--;
             mtimerText.text=mTimer.ToString();
         }
         // After zero, waits one more second, then hides this panel and spawns the chosen traps.

@@ -26,6 +26,8 @@ namespace JoyStickNew
         protected override void Update()
         {
             base.Update();
+            // While the finger is down the drag itself is reported; the glide starts once it lifts.
+            if (IsCurrentlyTweaking) return;
 
             // Below 0.001 squared (about 0.03 length) the axis snaps to zero, so the decay ends
             // rather than shrinking forever.

@@ -203,6 +203,7 @@ public class LevelTests : GameTest
     {
         Interactable key = null;
         Apply_Interactable target = null;
+        GhostPaperPlacement paper = null;
         Level(() =>
         {
             key = Item<Interactable>(5);
@@ -210,6 +211,9 @@ public class LevelTests : GameTest
             target = Item<Apply_Interactable>();
             target.DependencyObjectId = 5;
             target.TargetObject = Hidden("Screw", env);
+            paper = Item<GhostPaperPlacement>();
+            paper.DependencyObjectId = 5;
+            paper.paper = Hidden("Paper", env);
         });
         Enter(target, camCol);
         Tap(target.interactionBtn);
@@ -217,6 +221,10 @@ public class LevelTests : GameTest
         Assert.True(target.interactionBtn.activeSelf);
         Exit(target, camCol);
         Assert.False(target.interactionBtn.activeSelf);
+        Enter(paper, camCol); // the key tutorial stops the player only when the paper can be placed
+        Tap(paper.interactionBtn);
+        Assert.Equal(3, ctrl.movementSpeed);
+        Exit(paper, camCol);
 
         Enter(key, camCol);
         Tap(key.interactionBtn);
@@ -227,6 +235,12 @@ public class LevelTests : GameTest
         Assert.True(target.TargetObject.activeSelf);
         Assert.False(target.objCol.enabled);
         Assert.Equal(2, Constant.HintCount);
+        Enter(paper, camCol);
+        Assert.Equal(0, ctrl.movementSpeed);
+        Engine.Run(0.6f);
+        Tap(paper.interactionBtn);
+        Assert.True(paper.paper.activeSelf);
+        Assert.Equal(3, ctrl.movementSpeed);
     }
 
     [Fact]
@@ -370,11 +384,13 @@ public class LevelTests : GameTest
         Assert.Equal(level, Constant.CurrLevel);
     }
 
-    [Fact]
-    public void CaughtByTheNeighbourFailsTheLevelAndRelifeBringsTheControlsBack()
+    [Theory]
+    [InlineData(Constant.SCENE.GAME_PLAYEpisode4)]
+    [InlineData(Constant.SCENE.GAME_PLAY_SCIENTIST)]
+    public void CaughtByTheNeighbourFailsTheLevelAndRelifeBringsTheControlsBackAndRetryReloadsTheScene(string scene)
     {
         AlertComponent.hidePlayer = true; // the last level ended while hiding
-        Level(() => player.AddComponent<Intruder>());
+        Level(() => player.AddComponent<Intruder>(), scene);
         Assert.False(AlertComponent.hidePlayer);
         Engine.Run(0.2f);
         player.SendMessage("OnCollisionEnter", new Collision(enemy));
@@ -387,7 +403,7 @@ public class LevelTests : GameTest
         fail.gameObject.SetActive(true);
         fail.OnRetryPressed();
         Engine.Run(2.1f);
-        Assert.Equal(Constant.SCENE.GAME_PLAYEpisode4, SceneManager.GetActiveScene().name);
+        Assert.Equal(scene, SceneManager.GetActiveScene().name);
         Assert.Null(GameObject.FindGameObjectWithTag("HUD"));
     }
 
@@ -531,6 +547,9 @@ public class LevelTests : GameTest
         Assert.True(hud.joyStick.activeSelf && camCol.enabled);
         Assert.Equal(3, ctrl.movementSpeed);
         Assert.Equal(0, pc.hideTutorialValue);
+        Assert.False(gm.hideMode.activeSelf);
+        Assert.Equal(1, gm.bobbing.speed);
+        Assert.Equal(0.05f, gm.bgSound.volume);
         enemy.transform.LookAt(player.transform);
         Engine.Frame();
         Assert.True(eyes.foundPlayer);

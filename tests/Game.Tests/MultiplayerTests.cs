@@ -513,6 +513,8 @@ public class MultiplayerTests : GameTest
     {
         Online(true);
         Escape();
+        gm.gameObject.AddComponent<ReplayPopUp>().CancelPressed();
+        Assert.Equal(("IsRematch", false), (PhotonServer.SentRpcs.Last().method, (bool)PhotonServer.SentRpcs.Last().args[0]));
         gm.ReplayClicked();
         Assert.Contains(PhotonServer.SentRpcs, r => r.method == "ReplayConfirmationPopup");
         Engine.Run(15.1f);
@@ -619,5 +621,18 @@ public class MultiplayerTests : GameTest
         ui.OnHomePressed();
         Engine.Frame();
         Assert.False(PhotonNetwork.connected);
+    }
+
+    [Fact]
+    public void LeavingOpponentLeftBeforeTheCharactersSpawnedIsAWin()
+    {
+        Build();
+        Begin();
+        PhotonServer.AddRemotePlayer();
+        Engine.Run(1);
+        PhotonServer.RemoveRemotePlayer();
+        Engine.Frame();
+        Assert.True(ui.LevelWinScreen.activeSelf);
+        Assert.Equal("Your Opponent could not beat you and left.", ui.WinText.text);
     }
 }
