@@ -9,7 +9,7 @@ using UnityEngine.UI;
 using Xunit;
 using E = SoundManager.SoundEfect;
 
-// Job 23: the level's SoundManager, its effects source first on its object, every clip named after its field.
+// The level's SoundManager, its effects source first on its object, every clip named after its field.
 public class SoundTests : GameTest
 {
 	readonly SoundManager sm;
@@ -67,7 +67,7 @@ public class SoundTests : GameTest
 	}
 }
 
-// Job 36: each effect and motion component on its object, frames stepped.
+// Each effect and motion component on its object, frames stepped.
 public class EffectTests : GameTest
 {
 	static T Add<T>(GameObject go = null) where T : Component { return (go ?? Obj(typeof(T).Name)).AddComponent<T>(); }
@@ -321,7 +321,7 @@ public class EffectTests : GameTest
 	}
 }
 
-// Jobs 37-40: the minimap, the Facebook example menus, the Photon demo and the data and empty components.
+// The minimap, the Facebook example menus, the Photon demo and the data and empty components.
 public class ComponentTests : GameTest
 {
 	[Fact]

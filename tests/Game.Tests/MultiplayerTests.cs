@@ -12,7 +12,7 @@ using Xunit;
 using Mode = CentralVariables.MP_MODE;
 using MS = CentralVariables.Mission_State;
 
-// Multiplayer (jobs 24-32): the gameplay scene loaded with GAME_TYPE multi, the Photon stand-in as the server.
+// Multiplayer: the gameplay scene loaded with GAME_TYPE multi, the Photon stand-in as the server.
 public class MultiplayerTests : GameTest
 {
     const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;

@@ -5,7 +5,7 @@ using UnityEngine.AI;
 using UnityEngine.UI;
 using Xunit;
 
-// Job 17: the neighbour in a level built as the host builds it: HUD with its panels, hint bar, manager, player,
+// The neighbour in a level built as the host builds it: HUD with its panels, hint bar, manager, player,
 // and Miss T (agent, walker, controller) with her model (tag "alert": animator, eyes, sounds) and camera rig.
 public class NeighbourTests : GameTest
 {
