@@ -49,7 +49,7 @@ public class AnimController : MonoBehaviour {
 	[PunRPC]
 	void ChangeAnimation(int pAnimState){
 		mAnimator.SetInteger ("State", pAnimState);
-		if (pAnimState == 2)
+		if (pAnimState == (int)AnimState.RUN)
 			runAudio.SetActive (true);
 		else
 			runAudio.SetActive (false);

@@ -73,7 +73,7 @@ public class AnimationEvents : MonoBehaviour {
         if(Water!= null)
         {
             // The running water is the tap's first child.
-            Water.gameObject.gameObject.transform.GetChild(0).gameObject.SetActive(true);
+            Water.transform.GetChild(0).gameObject.SetActive(true);
         }
     }
 
@@ -212,7 +212,6 @@ public class AnimationEvents : MonoBehaviour {
         }
     }
 
-    /***************************REVENG A4.6***************************/
 
     public void MakeAngerEyes()
     {
@@ -261,5 +260,4 @@ public class AnimationEvents : MonoBehaviour {
         }
     }
 
-    /***************************REVENG A4.6***************************/
 }

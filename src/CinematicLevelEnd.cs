@@ -64,7 +64,7 @@ public class CinematicLevelEnd : MonoBehaviour
 
             mMultiplayerUIController.LoseText.text = CommonMethods.GetResultStringForStatus(CentralVariables.MP_MODE.Neighbor, CentralVariables.Mission_State.Caught);
         }
-        else if (((int)CentralVariables.GAME_MODE) == ((int)(CentralVariables.MP_MODE.Neighbor)))
+        else if (CentralVariables.GAME_MODE == CentralVariables.MP_MODE.Neighbor)
         {
             myCam.GetComponent<Animator>().speed = 0;
             // Shows the enemy's mesh so the attacker is visible in this shot.

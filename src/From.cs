@@ -1,5 +1,5 @@
 /// <summary>
-/// Plain data holder whose property names are left lowercase as they stand.
+/// Plain data holder: a name and an id.
 /// </summary>
 public class From
 {

@@ -24,14 +24,14 @@ public class InnerMap : MonoBehaviour
 	/// </summary>
 	public float getMapRadius()
 	{
-		Vector3[] array = new Vector3[4];
-		InnerMapRect.GetLocalCorners(array);
+		Vector3[] corners = new Vector3[4];
+		InnerMapRect.GetLocalCorners(corners);
 		float radius;
 
-		if(Mathf.Abs(array[0].x) < Mathf.Abs(array[0].y))
-			radius = Mathf.Abs(array[0].x);
+		if(Mathf.Abs(corners[0].x) < Mathf.Abs(corners[0].y))
+			radius = Mathf.Abs(corners[0].x);
 		else
-			radius = Mathf.Abs(array[0].y);
+			radius = Mathf.Abs(corners[0].y);
 
 		return radius;
 	}

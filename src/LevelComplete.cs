@@ -45,12 +45,12 @@ public class LevelComplete : MonoBehaviour
         // The stored level is overwritten right after, so this check must come first.
         if (PreferenceManager.getCurrentLevel() >= Constant.CurrLevel)
         {
-             int val = 20;
+             int reward = 20;
              // The counter shows the animation, while the balance is credited at once on the next
              // line.
-             StartCoroutine(rewardCouroutine(val));
-             PreferenceManager.SetCurrentBalance(val + PreferenceManager.currentBalance);
-             Constant.LogResourceEvent(GameAnalyticsSDK.GAResourceFlowType.Source, "Coins", val, "LevelComplete", "LevelComplete");
+             StartCoroutine(rewardCouroutine(reward));
+             PreferenceManager.SetCurrentBalance(reward + PreferenceManager.currentBalance);
+             Constant.LogResourceEvent(GameAnalyticsSDK.GAResourceFlowType.Source, "Coins", reward, "LevelComplete", "LevelComplete");
         }
 
         PreferenceManager.setCurrentLevel(Constant.CurrLevel + 1);

@@ -16,15 +16,15 @@ public class RedirectMissTOnEnable : MonoBehaviour {
 	void OnEnable()
 	{
 		// Redirects whichever NeighbourController is found first; expects one in the scene.
-		NeighbourController patern = FindObjectOfType<NeighbourController> ();
+		NeighbourController neighbor = FindObjectOfType<NeighbourController> ();
 		
-		WayPointMovement mindData_patern = patern.GetComponent<WayPointMovement>();
+		WayPointMovement wayPointMovement = neighbor.GetComponent<WayPointMovement>();
 		// Every slot becomes the same sauna waypoint, so the patrol has only that one destination.
-		for (int i = 0; i < mindData_patern.wayPointsData.Length; i++)
+		for (int i = 0; i < wayPointMovement.wayPointsData.Length; i++)
 		{
-			mindData_patern.wayPointsData[i] = SaunaWaypoint;
-			mindData_patern.wayPointsData[i].GetComponent<BoxCollider>().enabled = true;
+			wayPointMovement.wayPointsData[i] = SaunaWaypoint;
+			wayPointMovement.wayPointsData[i].GetComponent<BoxCollider>().enabled = true;
 		}
-		patern.GetComponent<EnemyAnimationController>().ChnageAnimationState(Enemy_States.Walk);
+		neighbor.GetComponent<EnemyAnimationController>().ChnageAnimationState(Enemy_States.Walk);
 	}
 }

@@ -50,13 +50,13 @@ public class SoundManager : MonoBehaviour
     /// <summary>
     /// This overload plays the given source with the clip it already holds.
     /// </summary>
-    public void PlaySingle(AudioSource clip)
+    public void PlaySingle(AudioSource source)
     {
-        clip.Play();
+        source.Play();
     }
-    public void StopSingle(AudioSource clip)
+    public void StopSingle(AudioSource source)
     {
-        clip.Stop();
+        source.Stop();
     }
 
     /// <summary>

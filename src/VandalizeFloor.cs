@@ -39,15 +39,15 @@ public class VandalizeFloor :Interactable
 	    // neighbour's route collapses to that one point.
 	    if (Constant.CurrEP ==1 && Constant.CurrLevel ==7)
 	    {
-		    NeighbourController no = GameObject.FindObjectOfType<NeighbourController>();
-		    WayPointMovement d1 = no.GetComponent<WayPointMovement>();
-		    for (int i=0; i< d1.wayPointsData.Length;i++)
+		    NeighbourController neighbor = GameObject.FindObjectOfType<NeighbourController>();
+		    WayPointMovement wayPointMovement = neighbor.GetComponent<WayPointMovement>();
+		    for (int i=0; i< wayPointMovement.wayPointsData.Length;i++)
 		    {
-			    d1.wayPointsData[i] = DestinationWaypoint;
-			    d1.wayPointsData[i].GetComponent<BoxCollider>().enabled = true;
-			    if (d1.wayPointsData[i].GetComponent<AngryAnimation>() != null)
+			    wayPointMovement.wayPointsData[i] = DestinationWaypoint;
+			    wayPointMovement.wayPointsData[i].GetComponent<BoxCollider>().enabled = true;
+			    if (wayPointMovement.wayPointsData[i].GetComponent<AngryAnimation>() != null)
 			    {
-				    d1.wayPointsData[i].GetComponent<AngryAnimation>().enabled = true;
+				    wayPointMovement.wayPointsData[i].GetComponent<AngryAnimation>().enabled = true;
 			    }
 		    }
 	    }
